@@ -1,0 +1,71 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Element.Bullets;
+using Element.Player;
+
+namespace Element.Particles
+{
+    class BoosterEarth : Bullet
+    {
+        static int maxTicker = 2;
+        static float speed = 5;
+        static int texturesLength = 4;
+        static Texture2D[] textures = null;
+        int textureIndex;
+        int ticker = 2;
+
+        float randomness = 2;
+        float xrand;
+        float yrand;
+
+        float slowdown = .9f;
+
+        public BoosterEarth(ContentManager theContent)
+            : base(theContent)
+        {
+            if (textures == null)
+            {
+                textures = new Texture2D[texturesLength];
+                for (int i = 1; i <= texturesLength; i++)
+                    textures[i - 1] = Content.Load<Texture2D>("Particles\\BoosterEarth" + i);
+            }
+            velocity = new Vector2(0, speed);
+            texture = textures[0];
+        }
+
+        public override void Shoot(Vector2 origin)
+        {
+            textureIndex = 0;
+            texture = textures[0];
+            xrand = (float)TheGame.random.NextDouble() * 2 * randomness - randomness;
+            yrand = (float)TheGame.random.NextDouble() * 2 * randomness - randomness;
+            velocity = new Vector2(xrand, yrand + speed);
+            base.Shoot(origin);
+        }
+
+        public override Bullet Clone()
+        {
+            return new BoosterEarth(Content);
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            ticker--;
+            if (ticker == 0)
+            {
+                ticker = maxTicker;
+                textureIndex++;
+                if (textureIndex >= textures.Length)
+                    alive = false;
+                else
+                    texture = textures[textureIndex];
+            }
+
+            velocity *= slowdown;
+            velocity.X = PlayerShip.GetInstance().velocity.X / 2;
+
+            base.Update(gameTime);
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Element.Bullets;
+
+namespace Element.Particles
+{
+    class CarrierPortrait : Bullets.Bullet
+    {
+        private static int maxTicker = 20;
+        private static float speed = -2;
+        private static int texturesLength = 7;
+        private static Texture2D[] textures = null;
+        private int ticker, textureIndex;
+        public CarrierPortrait(ContentManager theContent)
+            : base(theContent)
+        {
+            if (textures == null)
+            {
+                textures = new Texture2D[texturesLength];
+                for (int i = 1; i <= texturesLength; i++)
+                {
+                    textures[i - 1] = Content.Load<Texture2D>("Particles\\CarrierPortrait" + i);
+                }
+            }
+            velocity = new Vector2(0, speed);
+            texture = textures[0];
+        }
+        public override void Shoot(Vector2 origin)
+        {
+            maxTicker = 15;
+            textureIndex = 0;
+            texture = textures[0];
+            ticker = maxTicker;
+            base.Shoot(origin);
+        }
+
+        public override Bullet Clone()
+        {
+            return new CarrierPortrait(Content);
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            ticker--;
+            if (ticker <= 0)
+            {
+                textureIndex++;
+                if (textureIndex >= texturesLength)
+                    alive = false;
+                else
+                    texture = textures[textureIndex];
+                ticker = maxTicker;
+                maxTicker -= 2;
+            }
+            base.Update(gameTime);
+        }
+        public override void Draw(SpriteBatch spriteBatch)
+        {
+            spriteBatch.Draw(texture, position + TheGame.shakeVector, null, Color.White, drawRotation, new Vector2(texture.Width / 2, texture.Height / 2), 2f, SpriteEffects.None, 0f);
+
+        }
+    }
+}

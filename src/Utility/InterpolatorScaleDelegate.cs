@@ -1,0 +1,9 @@
+using Microsoft.Xna.Framework;
+
+namespace Utility
+{
+    /// <summary>
+    /// A delegate used for Interpolator scaling.
+    /// </summary>
+    public delegate float InterpolatorScaleDelegate(float progress);
+}
