@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Element.Player;
@@ -26,10 +25,10 @@ namespace Element
         protected static int numSounds = 50;
         protected static int numSoundInstances = 2;
         protected int particleMaxCooldown = 2;
-        protected int d = 2;
+        protected int particleCooldown = 2;
         internal float speedModifier = 1, speedDebuff = 1;
         internal Vector2 forcedVelocity = Vector2.Zero;
-        protected float f = 1;
+        protected float sizeCounter = 1;
         public const float Tau = 6.28318f;
         public Collidable(ContentManager theContent)
         {
@@ -105,7 +104,7 @@ namespace Element
         public enum DIRECTION { LEFT, RIGHT, UP, DOWN, ZERO, NULL };
         public virtual void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(texture, position + TheGame.shakeVector, null, color, drawRotation, new Vector2(texture.Width / 2, texture.Height / 2), f, SpriteEffects.None, 0);
+            spriteBatch.Draw(texture, position + TheGame.shakeVector, null, color, drawRotation, new Vector2(texture.Width / 2, texture.Height / 2), sizeCounter, SpriteEffects.None, 0);
         }
 
         public virtual void Update(GameTime gametime)

@@ -3,7 +3,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -51,7 +50,7 @@ namespace Element.Bullets
             currentHealth = (int)(2 + (PlayerShip.GetInstance().currentEnergy/10));
             if (PlayerShip.GetInstance().speedModifier != 0.5f)
             {
-                f = 1f;
+                sizeCounter = 1f;
 
                 currentHealth /= 2;
                 currentHealth++;
@@ -60,7 +59,7 @@ namespace Element.Bullets
             }
             else
             {
-                f = 1.5f;
+                sizeCounter = 1.5f;
 
                 currentHealth++;
                 hitbox = (texture.Height + texture.Width) / 3f;

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -9,7 +8,6 @@ using Element.Bullets;
 using Element.Particles;
 using Element.Player;
 using Element.EnemyBullets;
-using Element.Animations;
 
 namespace Element.Bullets
 {
@@ -60,10 +58,10 @@ namespace Element.Bullets
 
         public override void Update(GameTime gameTime)
         {
-            d--;
-            if (d == 0)
+            particleCooldown--;
+            if (particleCooldown == 0)
             {
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 ParticleManager.SpawnParticle(ParticleManager.BType.ParticleWind, position, 0f, 1f);
             }
             velocity.X -= (position.X - PlayerShip.GetInstance().position.X) / zigzag;

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -20,7 +19,7 @@ namespace Element.Bullets
             particleMaxCooldown = TheGame.random.Next(0, 2) + 5;
 
             texture = Content.Load<Texture2D>("Bullets\\EarthBoulder");
-            hitbox = (texture.Height + texture.Width) / 4f * f;
+            hitbox = (texture.Height + texture.Width) / 4f * sizeCounter;
             damage = 1;
             currentHealth = 9999999;
         }
@@ -31,8 +30,8 @@ namespace Element.Bullets
             shooting = false;
             damage = 1;
             spin = 0;
-            f = 0.02f;
-            this.hitbox = (texture.Height + texture.Width) / 4f * f;
+            sizeCounter = 0.02f;
+            this.hitbox = (texture.Height + texture.Width) / 4f * sizeCounter;
             this.currentHealth = 9999999;
             base.Shoot(origin);
         }
@@ -42,7 +41,7 @@ namespace Element.Bullets
             base.Hit(that);
             if (shooting)
             {
-                for (int i = (int)(f * 100); i > 0; i--)
+                for (int i = (int)(sizeCounter * 100); i > 0; i--)
                 {
                     float tempoffset = (float)TheGame.random.NextDouble() * this.hitbox;
                     float tempangle = (float)TheGame.random.NextDouble() * Tau;
@@ -68,12 +67,12 @@ namespace Element.Bullets
             }
             if (!shooting)
             {
-                if (f < 1f)
+                if (sizeCounter < 1f)
                 {
-                    f += 0.02f;
+                    sizeCounter += 0.02f;
                 }
                 position = PlayerShip.GetInstance().position;
-                hitbox = (texture.Height + texture.Width) / 4f * f;
+                hitbox = (texture.Height + texture.Width) / 4f * sizeCounter;
             }
             base.Update(gameTime);
         }

@@ -49,7 +49,7 @@ namespace Element.Bullets
         public override void Shoot(Vector2 origin)
         {
             currentHealth = 1;
-            particleSpawnCooldown = particleMaxCooldown;
+            particleCooldown = particleMaxCooldown;
             // For a Z rotation, M11 is the cosine and M12 the sine, so the velocity becomes (sin
             // r·13, −cos r·13); rotation 0 gives (0, −13), the same straight path the constructor
             // set.

@@ -82,10 +82,10 @@ namespace Element.Bullets
                     drawRotation = rotation + rot + 3.14159f; 
                 }
             }
-            d--;
-            if (d == 0)
+            particleCooldown--;
+            if (particleCooldown == 0)
             {
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 ParticleManager.SpawnParticle(ParticleManager.BType.ParticleFireSpark, position, drawRotation, 1f);
             }
             base.Update(gameTime);

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Element.Bullets
@@ -13,15 +12,15 @@ namespace Element.Bullets
         {
             particleMaxCooldown = TheGame.random.Next(0, 2) + 5;
             texture = Content.Load<Texture2D>("Particles\\LaserShow");
-            hitbox = (texture.Height + texture.Width) / 4f * f;
+            hitbox = (texture.Height + texture.Width) / 4f * sizeCounter;
             damage = 0;
             currentHealth = 9999999;
         }
 
         public override void Shoot(Vector2 origin)
         {
-            f = 0;
-            hitbox = (texture.Height + texture.Width) / 4f * f;
+            sizeCounter = 0;
+            hitbox = (texture.Height + texture.Width) / 4f * sizeCounter;
             currentHealth = 9999999;
             base.Shoot(origin);
         }
@@ -43,11 +42,11 @@ namespace Element.Bullets
             {
                 drawRotation += Tau;
             }
-            if (f < 1.3){
-                f += 0.07f;
+            if (sizeCounter < 1.3){
+                sizeCounter += 0.07f;
             }
             position = Player.PlayerShip.GetInstance().position;
-            hitbox = (texture.Height + texture.Width) / 4f * f;
+            hitbox = (texture.Height + texture.Width) / 4f * sizeCounter;
             base.Update(gameTime);
         }
     }//end class

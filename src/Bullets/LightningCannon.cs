@@ -10,6 +10,7 @@ namespace Element.Bullets
         public static int speed = 10;
         private Vector2 randomvector;
         public int capacity;
+        private float opacity;
 
         public LightningCannon(Microsoft.Xna.Framework.Content.ContentManager theContent)
             :base(theContent)
@@ -24,7 +25,7 @@ namespace Element.Bullets
         public override void Shoot(Microsoft.Xna.Framework.Vector2 origin)
         {
             opacity = 0.5f;
-            d = particleMaxCooldown;
+            particleCooldown = particleMaxCooldown;
             currentHealth = 9999999;
             velocity = new Vector2(0, -speed);
             base.Shoot(origin);
@@ -44,15 +45,15 @@ namespace Element.Bullets
         {
             randomvector.X = (float)(TheGame.random.NextDouble() - .5) * 10;
             randomvector.Y = (float)(TheGame.random.NextDouble() - .5) * 10;
-            d--;
-            if (d == 0)
+            particleCooldown--;
+            if (particleCooldown == 0)
             {
                 opacity += 0.1f;
                 if (opacity > 1)
                 {
                     opacity = 0.5f;
                 }
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 ParticleManager.SpawnParticle(ParticleManager.BType.ParticleLightning, position+randomvector, randomvector.X+randomvector.Y, 1f);
             }
             base.Update(gameTime);

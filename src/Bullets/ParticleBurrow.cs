@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -36,7 +35,7 @@ namespace Element.Bullets
 
         public override void Shoot(Vector2 origin)
         {
-            f = 0.5f;
+            sizeCounter = 0.5f;
             textureCooldown = textureCooldownMax;
             drawRotation = (float)TheGame.random.NextDouble() * 6;
             TextureIndex = 0;
@@ -51,7 +50,7 @@ namespace Element.Bullets
 
         public override void Update(GameTime gameTime)
         {
-            f += 0.01f;
+            sizeCounter += 0.01f;
             textureCooldown--;
             if (textureCooldown <= 0)
             {

@@ -1,16 +1,13 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Element.Enemies;
 using Element.Player;
 using Element.Bullets;
-using Element.Items;
 using Element.EnemyBullets;
-using Element.Animations;
 using Element.Particles;
 
 namespace Element.Bullets

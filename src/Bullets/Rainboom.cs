@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -27,7 +26,7 @@ namespace Element.Bullets
 
         public override void Shoot(Vector2 origin)
         {
-            f = 1.0f;
+            sizeCounter = 1.0f;
             scalar = 0.25f;
             ticker = maxTicker;
             base.Shoot(origin);
@@ -47,7 +46,7 @@ namespace Element.Bullets
         public override void Update(GameTime gameTime)
         {
             scalar *= 0.5f;
-            f += 0.59f + scalar;
+            sizeCounter += 0.59f + scalar;
             ticker--;
             if (ticker <= 0)
             {
@@ -59,7 +58,7 @@ namespace Element.Bullets
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(texture, position + TheGame.shakeVector, null, Color.White, drawRotation, new Vector2(texture.Width / 2, texture.Height / 2), f, SpriteEffects.None, 0);
+            spriteBatch.Draw(texture, position + TheGame.shakeVector, null, Color.White, drawRotation, new Vector2(texture.Width / 2, texture.Height / 2), sizeCounter, SpriteEffects.None, 0);
         }
     }
 }

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -15,14 +14,14 @@ namespace Element.Bullets
         {
             particleMaxCooldown = TheGame.random.Next(0,2) + 5;
             this.texture = Content.Load<Texture2D>("Bullets\\WaterShield");
-            this.hitbox = (float)(texture.Height + texture.Width) / 4 * f;
+            this.hitbox = (float)(texture.Height + texture.Width) / 4 * sizeCounter;
             this.damage = 0;
             currentHealth = 9999999;
         }
         public override void Shoot(Vector2 origin)
         {
-            f = 0f;
-            this.hitbox = (float)(texture.Height + texture.Width) / 4 * f;
+            sizeCounter = 0f;
+            this.hitbox = (float)(texture.Height + texture.Width) / 4 * sizeCounter;
             currentHealth = 9999999;            
             
             base.Shoot(origin);
@@ -41,10 +40,10 @@ namespace Element.Bullets
 
             if (drawRotation > Tau)
                 drawRotation -= Tau;
-            if (f < 1.25)
-                f += 0.05f;
+            if (sizeCounter < 1.25)
+                sizeCounter += 0.05f;
             this.position = Player.PlayerShip.GetInstance().position;
-            this.hitbox = (float)(texture.Height + texture.Width) / 4 * f;
+            this.hitbox = (float)(texture.Height + texture.Width) / 4 * sizeCounter;
             base.Update(gameTime);
         }
     }

@@ -18,9 +18,7 @@ using Element.Bullets;
 using Element.Player;
 using Element.EnemyBullets;
 using Element.Enemies;
-using Element.Items;
 using Element.Particles;
-using Element.GUIParts;
 
 namespace Element.Enemies
 {
@@ -69,6 +67,7 @@ namespace Element.Enemies
         /// missile leaves at the same angle.
         /// </summary>
         float podAngle = 0;
+        const float PI = MathHelper.Pi;
         /// <summary>
         /// Each offset launches two mirrored pairs: ±1 and ±4 times podAngle from the first, ±2 and
         /// ±5 from the second, ±3 and ±6 from the third.

@@ -3,6 +3,9 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
+using System;
+using Microsoft.Xna.Framework.Input;
+using Element.Bullets;
 
 namespace Element.Enemies
 {
@@ -133,6 +136,210 @@ namespace Element.Enemies
                 num--;
             }
             LoadNext();
+        }
+    }
+
+    class EnemyManager
+    {
+        public enum EType { EnemyNull, EnemySpeeder, EnemyBasic, EnemyMissile, EnemyTankRing, EnemyHoming, EnemyDropship, EnemyBattleCruiser,  // Normal Enemies
+                            ZnemySpitter, ZnemyEgg, ZnemyHatchling, ZnemyBasic, ZnemyChaser, ZnemyTankSpray, ZnemyDropship, ZnemySwarmGuardian, ZnemyKamikaze,  // Zergs
+                            PnemyCannon, PnemyDropship, PnemyBasic, PnemyHoming, PnemySentry, PnemyShield, PnemyStasis, PnemyTemplar, PnemyArchon, PnemyCarrier, PnemyInterceptor, // Protoss
+                            EnemyTutorial} 
+
+        public struct EnemyArray
+        {
+            public Enemy[] enemyArray;
+            public EnemyArray(Enemy Enemy, int num)
+            {
+                enemyArray = new Enemy[num];
+                for (int i = 0; i < enemyArray.Length; i++)
+                    enemyArray[i] = Enemy.Clone();
+            }
+        }
+
+        private static EnemyManager instance;
+        private static ContentManager Content;
+        private Dictionary<EType, EnemyArray> enemyArrays;
+
+        private static Enemy firstEnemy = null;
+        private static Enemy secondEnemy = null;
+
+        private static int screenWidth;
+        private static int screenHeight;
+        public static int ScreenWidth
+        {
+            get
+            {
+                return screenWidth;
+            }
+        }
+        public static int ScreenHeight
+        {
+            get
+            {
+                return screenHeight;
+            }
+        }
+        
+        // Prevent creation of non-Instantiated Instances
+        private EnemyManager(ContentManager theContent, int width, int height)
+        {
+            enemyArrays = new Dictionary<EType, EnemyArray>();
+            Content = theContent;
+
+            screenWidth = width;
+            screenHeight = height;
+
+            enemyArrays.Add(EType.EnemySpeeder, new EnemyArray(new EnemySpeeder(Content), 20));
+            enemyArrays.Add(EType.EnemyDropship, new EnemyArray(new EnemyDropship(Content), 10));
+            enemyArrays.Add(EType.EnemyBasic, new EnemyArray(new EnemyBasic(Content), 30));
+            enemyArrays.Add(EType.EnemyMissile, new EnemyArray(new EnemyMissile(Content), 30));
+            enemyArrays.Add(EType.EnemyHoming, new EnemyArray(new EnemyHoming(Content), 30));
+            enemyArrays.Add(EType.EnemyTankRing, new EnemyArray(new EnemyTankRing(Content), 5));
+            enemyArrays.Add(EType.EnemyBattleCruiser, new EnemyArray(new EnemyBattleCruiser(Content), 1));
+
+            enemyArrays.Add(EType.ZnemySpitter, new EnemyArray(new ZnemySpitter(Content), 30));
+            enemyArrays.Add(EType.ZnemyDropship, new EnemyArray(new ZnemyDropship(Content), 10));
+            enemyArrays.Add(EType.ZnemyEgg, new EnemyArray(new ZnemyEgg(Content), 100));
+            enemyArrays.Add(EType.ZnemyHatchling, new EnemyArray(new ZnemyHatchling(Content), 100));
+            enemyArrays.Add(EType.ZnemyBasic, new EnemyArray(new ZnemyBasic(Content), 30));
+            enemyArrays.Add(EType.ZnemyChaser, new EnemyArray(new ZnemyChaser(Content), 30));
+            enemyArrays.Add(EType.ZnemyTankSpray, new EnemyArray(new ZnemyTankSpray(Content), 5));
+            enemyArrays.Add(EType.ZnemyKamikaze, new EnemyArray(new ZnemyKamikaze(Content), 8));
+            enemyArrays.Add(EType.ZnemySwarmGuardian, new EnemyArray(new ZnemySwarmGuardian(Content), 1));
+
+            enemyArrays.Add(EType.PnemyCannon, new EnemyArray(new PnemyCannon(Content), 20));
+            enemyArrays.Add(EType.PnemyDropship, new EnemyArray(new PnemyDropship(Content), 10));
+            enemyArrays.Add(EType.PnemyBasic, new EnemyArray(new PnemyBasic(Content), 30));
+            enemyArrays.Add(EType.PnemyHoming, new EnemyArray(new PnemyHoming(Content), 30));
+            enemyArrays.Add(EType.PnemySentry, new EnemyArray(new PnemySentry(Content), 10));
+            enemyArrays.Add(EType.PnemyShield, new EnemyArray(new PnemyShield(Content), 10));
+            enemyArrays.Add(EType.PnemyStasis, new EnemyArray(new PnemyStasis(Content), 30));
+            enemyArrays.Add(EType.PnemyTemplar, new EnemyArray(new PnemyTemplar(Content), 4));
+            enemyArrays.Add(EType.PnemyArchon, new EnemyArray(new PnemyArchon(Content), 4));
+            enemyArrays.Add(EType.PnemyInterceptor, new EnemyArray(new PnemyInterceptor(Content), 20));
+            enemyArrays.Add(EType.PnemyCarrier, new EnemyArray(new PnemyCarrier(Content), 1));
+
+            enemyArrays.Add(EType.EnemyTutorial, new EnemyArray(new EnemyTutorial(Content), 1));
+        }
+        
+        public static EnemyManager Instantiate(ContentManager theContent, int width, int height)
+        {
+            instance = new EnemyManager(theContent, width, height);
+            return instance;
+        }
+
+        public static EnemyManager GetInstance()
+        {
+            try
+            {
+                return instance;
+            }
+            catch (System.NullReferenceException)
+            {
+                return null;
+            }
+        }
+
+        public static Enemy FirstEnemy()
+        {
+            if (firstEnemy == null || !firstEnemy.alive)
+            {
+                foreach (var pair in instance.enemyArrays)
+                {
+                    foreach (Enemy e in pair.Value.enemyArray)
+                    {
+                        if (e.alive && pair.Key != EType.ZnemyEgg && !e.OutOfBounds(TheGame.screenWidth, TheGame.screenHeight))
+                            return e;
+                    }
+                }
+
+                return null;
+            }
+            else
+            {
+                return firstEnemy;
+            }
+        }
+
+        public static Enemy SecondEnemy()
+        {
+            bool firstHit = true;
+            if (secondEnemy == null || !secondEnemy.alive)
+            {
+                foreach (var pair in instance.enemyArrays)
+                {
+                    foreach (Enemy e in pair.Value.enemyArray)
+                    {
+                        if (e.alive && pair.Key != EType.ZnemyEgg && !e.OutOfBounds(TheGame.screenWidth, TheGame.screenHeight))
+                        {
+                            if (!firstHit)
+                                return e;
+                            else
+                                firstHit = false;
+                        }
+                    }
+                }
+
+                return null;
+            }
+            else
+            {
+                return secondEnemy;
+            }
+        }
+
+        public static Enemy SpawnEnemy(EType EnemyType, Vector2 origin, Collidable.DIRECTION dir)
+        {
+            EnemyArray enemies;
+            if (EnemyType != EType.EnemyNull && instance.enemyArrays.TryGetValue(EnemyType, out enemies))
+            {
+                foreach (Enemy enemy in enemies.enemyArray)
+                {
+                    if (!enemy.alive)
+                    {
+                        enemy.Spawn(origin, dir);
+                        return enemy;
+                    }
+                }
+            }
+            return null;
+        }
+
+        public static void Update(GameTime gameTime)
+        {
+            foreach (var pair in instance.enemyArrays)
+            {
+                foreach (Enemy e in pair.Value.enemyArray)
+                {
+                    if (e.alive)
+                        e.Update(gameTime);
+                }
+            }
+        }
+
+        public static void Draw(SpriteBatch spriteBatch)
+        {
+            foreach (var pair in instance.enemyArrays)
+            {
+                foreach (Enemy e in pair.Value.enemyArray)
+                {
+                    if (e.alive)
+                        e.Draw(spriteBatch);
+                }
+            }
+        }
+
+        public static void DoCollisions(Bullet bullet)
+        {
+            foreach (var pair in instance.enemyArrays)
+            {
+                foreach (Enemy e in pair.Value.enemyArray)
+                {
+                    if (e.alive && bullet.CollidingDesuKa(e))
+                        bullet.Hit(e);
+                }
+            }
         }
     }
 }

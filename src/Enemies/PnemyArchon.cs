@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -23,7 +22,7 @@ namespace Element.Enemies
         {
             particleMaxCooldown = 5;
 
-            d = particleMaxCooldown;
+            particleCooldown = particleMaxCooldown;
             texture = Content.Load<Texture2D>("Enemies\\PArchon");
             shootingCooldownMax = 120;
             g = 2;
@@ -73,10 +72,10 @@ namespace Element.Enemies
 
         public override void Update(GameTime gameTime)
         {
-            d--;
-            if (d <= 0)
+            particleCooldown--;
+            if (particleCooldown <= 0)
             {
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 ParticleManager.SpawnParticle(ParticleManager.BType.ParticlePArchon, position, 0);
             }
             velocity.Normalize();

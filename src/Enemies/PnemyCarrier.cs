@@ -1,11 +1,9 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Element.Components;
 using Element.Bullets;
 using Element.EnemyBullets;
 using Element.Particles;
-using Element.Powerups;
 using System.Linq;
 
 namespace Element.Enemies

@@ -9,7 +9,6 @@ using Element.Player;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Element.Particles;
-using Element.PowerUps;
 
 /*
  * Slow moving disc that acts as a shield to other Pnemies, absorbs damage

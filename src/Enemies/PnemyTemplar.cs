@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -18,7 +17,7 @@ namespace Element.Enemies
             : base(theContent)
         {
             this.particleMaxCooldown = 10;
-            d = particleMaxCooldown;
+            particleCooldown = particleMaxCooldown;
             texture = Content.Load<Texture2D>("Enemies\\PTemplar");
             shootingCooldownMax = 90;
             g = 2f;
@@ -78,10 +77,10 @@ namespace Element.Enemies
                     EnemyBullets.EBulletManager.ShootBullet(EnemyBullets.EBulletManager.BType.PCapsuleEnergy, position, 0, 1);
                 }
             }
-            d--;
-            if (d <= 0)
+            particleCooldown--;
+            if (particleCooldown <= 0)
             {
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 Particles.ParticleManager.SpawnParticle(Particles.ParticleManager.BType.ParticlePTemplar, position, 0, 1);
                 
             }

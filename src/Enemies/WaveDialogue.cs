@@ -10,7 +10,7 @@ namespace Element.Enemies
 
         public WaveDialogue(int bci)
         {
-            spawns.Enqueue(new Wave.Spawn(0, EnemyManager.EType.EnemyNull, Vector2.Zero, false, DIRECTION.DOWN));
+            spawns.Enqueue(new Wave.Spawn(0, EnemyManager.EType.EnemyNull, Vector2.Zero, false, Collidable.DIRECTION.DOWN));
             bossCounterIncrementer = bci;
             LoadNext();
         }

@@ -1,11 +1,9 @@
-using Element.Sprites;
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using static Element.Enemies.EnemyManager;
-using Element.Enemies.EnemyClasses;
 
 namespace Element.Enemies
 {

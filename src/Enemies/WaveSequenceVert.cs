@@ -5,7 +5,7 @@ namespace Element.Enemies
 {
     class WaveSequenceVert : Wave
     {
-        public WaveSequenceVert(int cooldown, bool left, float spacing, int num, float height, DIRECTION dir, EnemyManager.EType type)
+        public WaveSequenceVert(int cooldown, bool left, float spacing, int num, float height, Collidable.DIRECTION dir, EnemyManager.EType type)
         {
             Vector2 pos = Vector2.Zero;
             float posx2 = EnemyManager.ScreenWidth -spacing*2;

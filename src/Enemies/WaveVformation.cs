@@ -5,7 +5,7 @@ namespace Element.Enemies
 {
     class WaveVFormation : Wave
     {
-        public WaveVFormation(int cooldown, float num, float vFormation, DIRECTION dir, EnemyManager.EType type)
+        public WaveVFormation(int cooldown, float num, float vFormation, Collidable.DIRECTION dir, EnemyManager.EType type)
         {
 
             float mod = EnemyManager.ScreenWidth / (num + 1);

@@ -28,7 +28,7 @@ namespace Element.Enemies
 
         public override void Spawn(Microsoft.Xna.Framework.Vector2 origin, DIRECTION dir)
         {
-            d = particleMaxCooldown;
+            particleCooldown = particleMaxCooldown;
             direction = 1;
             currentHealth = 5;
             velocity = new Vector2(hSpeed, g);
@@ -74,11 +74,11 @@ namespace Element.Enemies
             {
                 direction = 1;
             }
-            d--;
-            if (d <= 0)
+            particleCooldown--;
+            if (particleCooldown <= 0)
             {
                 ParticleManager.SpawnParticle(ParticleManager.BType.ParticleZBasic, position + particleOffset, 0, 1f);
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
             }
             velocity.X += .03f* direction;
             base.Update(gameTime);

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Element.Components;
 using Element.Bullets;
 using Element.EnemyBullets;
 using Element.Player;

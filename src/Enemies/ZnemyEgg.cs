@@ -1,11 +1,9 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Element.Components;
 using Element.Bullets;
 using Element.EnemyBullets;
 using Element.Particles;
-using Element.Powerups;
 using Element.Player;
 
 namespace Element.Enemies
@@ -31,7 +29,7 @@ namespace Element.Enemies
         public override void Spawn(Vector2 origin, DIRECTION dir)
         {
             this.currentScale = this.scaleUp;
-            this.f = 1;
+            this.sizeCounter = 1;
             this.currentHealth = 30;
             this.velocity = new Vector2(0, this.g);
             this.shootingCooldown = this.shootingCooldownMax;
@@ -60,16 +58,16 @@ namespace Element.Enemies
                 Collidable.PlaySound(20);
             }
 
-            this.f *= currentScale;
+            this.sizeCounter *= currentScale;
             currentScale *= currentScale;
-            if (this.f > 1.1f)
+            if (this.sizeCounter > 1.1f)
             {
-                this.f = 1.1f;
+                this.sizeCounter = 1.1f;
                 currentScale = scaleDown;
             }
-            else if (this.f < 1)
+            else if (this.sizeCounter < 1)
             {
-                this.f = 1;
+                this.sizeCounter = 1;
                 currentScale = scaleUp;
             }
 

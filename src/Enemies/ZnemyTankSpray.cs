@@ -8,6 +8,7 @@ namespace Element.Enemies
     {
         bool shooting;
         int movementCooldown;
+        float moveSpeed;
 
         public ZnemyTankSpray(ContentManager theContent)
             : base(theContent)

@@ -32,7 +32,7 @@ namespace Element.EnemyBullets
 
         public override void Shoot(Vector2 origin)
         {
-            d = particleMaxCooldown;
+            particleCooldown = particleMaxCooldown;
             // Starts with an upward push of 2.5. Update adds 0.1 downward each frame, so the push
             // reverses after 25 updates.
             forcedVelocity = new Vector2(0, -2.5f);

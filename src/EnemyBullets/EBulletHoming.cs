@@ -3,7 +3,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Element.Particles;
@@ -84,10 +83,10 @@ namespace Element.EnemyBullets
                 }
             }
 
-            d--;
-            if (d == 0)
+            particleCooldown--;
+            if (particleCooldown == 0)
             {
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 ParticleManager.SpawnParticle(ParticleManager.BType.MissileBooster, position, rotation, 1f);
             }
 

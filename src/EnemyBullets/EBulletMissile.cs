@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -50,10 +49,10 @@ namespace Element.EnemyBullets
                 velocity *= 1.025f;
             }
             drawRotation = rotation;
-            d--;
-            if (d == 0)
+            particleCooldown--;
+            if (particleCooldown == 0)
             {
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 Particles.ParticleManager.SpawnParticle(Particles.ParticleManager.BType.MissileBooster, position, rotation);
             }
             base.Update(gameTime);

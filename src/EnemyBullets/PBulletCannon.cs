@@ -27,7 +27,7 @@ namespace Element.EnemyBullets
 
         public override void Shoot(Vector2 origin)
         {
-            d = particleMaxCooldown;
+            particleCooldown = particleMaxCooldown;
             currentHealth = 1;
             Matrix rotationMatrix = Matrix.CreateRotationZ(rotation);
             velocity.X = rotationMatrix.M12 * speed;
@@ -53,12 +53,12 @@ namespace Element.EnemyBullets
         {
             if (TheGame.difficulty != TheGame.Difficulty.Easy)
             {
-                d--;
-                if (d <= 0)
+                particleCooldown--;
+                if (particleCooldown <= 0)
                 {
                     leftOrRight = !leftOrRight;
 
-                    d = particleMaxCooldown;
+                    particleCooldown = particleMaxCooldown;
                     Collidable.PlaySound(10);
                     if (TheGame.difficulty == TheGame.Difficulty.Medium)
                     {

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Element.EnemyBullets
@@ -53,10 +52,10 @@ namespace Element.EnemyBullets
                 velocity *= 1.025f;
             }
 
-            d--;
-            if (d == 0)
+            particleCooldown--;
+            if (particleCooldown == 0)
             {
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 Particles.ParticleManager.SpawnParticle(Particles.ParticleManager.BType.MissileBooster, position, rotation, 1f);
             }
 

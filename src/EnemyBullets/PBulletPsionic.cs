@@ -1,4 +1,3 @@
-using Element.Misc;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
@@ -30,7 +29,7 @@ namespace Element.EnemyBullets
             currentHealth = 1;
             float m = (float)System.Math.Atan2((double)velocity.X, -velocity.Y);
             drawRotation = m;
-            d = particleMaxCooldown;
+            particleCooldown = particleMaxCooldown;
             base.Shoot(origin);
         }
 
@@ -52,10 +51,10 @@ namespace Element.EnemyBullets
             Matrix rotationMatrix = Matrix.CreateRotationZ(rotation);
             velocity.X = rotationMatrix.M12 * -speed;
             velocity.Y = rotationMatrix.M11 * speed;
-            d--;
-            if (d <= 0)
+            particleCooldown--;
+            if (particleCooldown <= 0)
             {
-                d = particleMaxCooldown;
+                particleCooldown = particleMaxCooldown;
                 Particles.ParticleManager.SpawnParticle(Particles.ParticleManager.BType.ParticlePsionic, position, 0, 1);
             }
             counter--;

@@ -21,6 +21,7 @@ namespace Element.Particles
         private static int tickerMax = 600;
         private static float speed = 0;
         int ticker;
+        float alpha;
 
         public End(ContentManager theContent)
             : base(theContent)

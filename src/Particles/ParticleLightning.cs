@@ -34,7 +34,7 @@ namespace Element.Particles
 
         public override void Shoot(Vector2 origin)
         {
-            f = 1f + PlayerShip.GetInstance().currentEnergy / 33f;
+            sizeCounter = 1f + PlayerShip.GetInstance().currentEnergy / 33f;
             drawRotation = (float)TheGame.random.NextDouble() * 2 - 1;
             currentHealth = 10;
             texture = textures[TheGame.random.Next(0, 2)];
@@ -48,7 +48,7 @@ namespace Element.Particles
 
         public override void Update(GameTime gameTime)
         {
-            f *= .9f;
+            sizeCounter *= .9f;
             currentHealth--;
             if (currentHealth <= 0)
             {
@@ -66,7 +66,7 @@ namespace Element.Particles
                 color,
                 drawRotation,
                 new Vector2(texture.Width / 2, texture.Height / 2),
-                f,
+                sizeCounter,
                 SpriteEffects.None,
                 0f);
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -99,6 +98,7 @@ namespace Element.Particles
             GameOver,
             Victory,
             End,
+            TerrainT,
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ namespace Element.Particles
             }
         }
 
-        public static Bullet SpawnParticle(BType bulletType, Vector2 origin, float rotation, float speedscale = 1)
+        public static Bullet SpawnParticle(BType bulletType, Vector2 origin, float rotation = 0, float speedscale = 1)
         {
             ParticleArray Particles;
             if (instance.ParticlesUnderBullets.TryGetValue(bulletType, out Particles))

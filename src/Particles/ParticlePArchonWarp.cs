@@ -39,7 +39,7 @@ namespace Element.Particles
             texture = textures[0];
             base.Shoot(origin);
             ticker = tickerMax;
-            scale = 3;
+            sizeCounter = 3;
         }
 
         public override Bullet Clone()
@@ -57,7 +57,7 @@ namespace Element.Particles
                 {
                     textureIndex = 9;
                     pulse--;
-                    scale += .15f;
+                    sizeCounter += .15f;
                 }
                 texture = textures[textureIndex];
                 ticker = tickerMax;

@@ -28,6 +28,7 @@ namespace Element.Particles
         /// </summary>
         private static int archonCount = 0;
         private static bool archonTime = false;
+        float alpha;
 
         /// <summary>
         /// The static initializer reads the screen size once, when the type is first used, so

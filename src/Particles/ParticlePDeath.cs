@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -22,7 +21,7 @@ namespace Element.Particles
         public ParticlePDeath(ContentManager theContent)
            : base(theContent)
         {
-            f = 1.5f;
+            sizeCounter = 1.5f;
             //JIT texture loading
             if (textures == null)
             {

@@ -1,16 +1,13 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Element.Enemies;
 using Element.Player;
 using Element.Bullets;
-using Element.Items;
 using Element.EnemyBullets;
-using Element.Animations;
 
 namespace Element.Particles
 {
@@ -47,7 +44,7 @@ namespace Element.Particles
             texture = textures[0];
             base.Shoot(origin);
             ticker = tickerMax;
-            f = 1f;
+            sizeCounter = 1f;
         }
 
         public override Bullet Clone()
@@ -66,7 +63,7 @@ namespace Element.Particles
                 {
                     textureIndex = 9;
                     pulse--;
-                    f += 0.15f;
+                    sizeCounter += 0.15f;
                 }
 
                 texture = textures[textureIndex];

@@ -41,7 +41,7 @@ namespace Element.Particles
             texture = textures[0];
             base.Shoot(origin);
             ticker = tickerMax;
-            f = 2f;
+            sizeCounter = 2f;
         }
 
         public override Bullet Clone()

@@ -42,7 +42,7 @@ namespace Element.Particles
             this.texture = textures[0];
             base.Shoot(origin);
             ticker = 300;
-            f = 1;
+            sizeCounter = 1;
         }
 
         public override Bullet Clone()

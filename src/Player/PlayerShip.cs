@@ -62,6 +62,11 @@ namespace Element.Player
         public Power power;
 
         public bool elementalStorm;
+        /// <summary>
+        /// The ship's draw scale; after death it shrinks to 0 while the ship spins, and then the
+        /// GameOver particle is spawned.
+        /// </summary>
+        float timeAlive = 1;
 
         
 
