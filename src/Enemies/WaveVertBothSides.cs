@@ -22,8 +22,8 @@ namespace Element.Enemies
             {
                 gridPosition.X += spacing;
                 Vector2 otherGridPosition = new Vector2(TheGame.screenWidth - gridPosition.X, gridPosition.Y);
-                spawns.Enqueue(new Spawn(cooldown, type, gridPosition, true, dir));
-                spawns.Enqueue(new Spawn(cooldown, type, otherGridPosition, false, dir));
+                spawns.Enqueue(new Spawn(cooldown, type, gridPosition, false, dir));
+                spawns.Enqueue(new Spawn(cooldown, type, otherGridPosition, true, dir));
                 num -= 1;
             }
             LoadNext();

@@ -33,9 +33,6 @@ namespace Element.EnemyBullets
         public override void Shoot(Vector2 origin)
         {
             particleCooldown = particleMaxCooldown;
-            // Starts with an upward push of 2.5. Update adds 0.1 downward each frame, so the push
-            // reverses after 25 updates.
-            forcedVelocity = new Vector2(0, -2.5f);
             Matrix transform = Matrix.CreateRotationZ(rotation);
             // The aim point is the player's position offset by up to 150 pixels on each axis, so
             // canisters do not all converge on one spot. The direction is then normalized and
@@ -45,6 +42,9 @@ namespace Element.EnemyBullets
             velocity.Normalize();
             velocity *= speed;
             base.Shoot(origin);
+            // Starts with an upward push of 2.5. Update adds 0.1 downward each frame, so the push
+            // reverses after 25 updates.
+            forcedVelocity = new Vector2(0, -2.5f);
         }
 
         public override EBullet Clone()

@@ -42,7 +42,7 @@ namespace Element.EnemyBullets
             ticker = tickerMax;
             drawRotation = (float)TheGame.random.NextDouble()*6;
             TextureIndex = 0;
-            doingDamage = 1;
+            doingDamage = 2;
             texture = Textures[TextureIndex];
             base.Shoot(origin);
             grazed = true;

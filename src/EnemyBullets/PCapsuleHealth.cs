@@ -62,6 +62,7 @@ namespace Element.EnemyBullets
             particleCooldown--;
             if (particleCooldown <= 0)
             {
+                particleCooldown = particleCooldownMax;
                 Vector2 randomPos = new Vector2((float)((TheGame.random.NextDouble() - 0.5) * 40), (float)((TheGame.random.NextDouble() - 0.5) * 40));
                 Particles.ParticleManager.SpawnParticle(power.HitParticle, position + randomPos, 0, 1);
             }

@@ -50,6 +50,10 @@ namespace Element.Particles
                 {
                     alive = false;
                 }
+                else
+                {
+                    texture = textures[textureIndex];
+                }
             }
             velocity *= slowdown;
             velocity.X = PlayerShip.GetInstance().velocity.X / 2;

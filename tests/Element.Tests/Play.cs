@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework.Input;
@@ -42,6 +43,31 @@ namespace Element.Tests
             TheGame.gameOver = true;
             game.RunOneFrame();
             return game;
+        }
+
+        /// <summary>
+        /// A fresh run with an empty wave script, so that nothing spawns but what a test spawns.
+        /// </summary>
+        public static TheGame Quiet()
+        {
+            Restart();
+            Enemies.WaveManager.GetInstance().Waves.Clear();
+            return game;
+        }
+
+        /// <summary>
+        /// The live objects of type T in a manager's pools.
+        /// </summary>
+        public static List<T> Alive<T>(object manager) where T : Collidable
+        {
+            var found = new List<T>();
+            foreach (FieldInfo field in manager.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+                if (field.GetValue(manager) is IDictionary pools)
+                    foreach (object pool in pools.Values)
+                        foreach (object item in (IEnumerable)pool.GetType().GetFields()[0].GetValue(pool))
+                            if (item is T t && t.alive)
+                                found.Add(t);
+            return found;
         }
 
         public static void Hold(params Keys[] held)
