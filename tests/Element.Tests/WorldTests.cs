@@ -129,7 +129,10 @@ namespace Element.Tests
             Assert.Equal((Ship.maxHealth - Ship.currentHealth) * 7, Ship.shock);
 
             Play.Quiet();
-            EBulletManager.ShootBullet(EBulletManager.BType.CapsuleEnergy, Ship.position - new Vector2(0, 60), 0, 1);
+            // Above the quarter line the ship pulls in every falling capsule, wherever its random
+            // launch took it; launched from 250 px below, the capsule itself never touches the ship.
+            Ship.position = new Vector2(TheGame.screenWidth / 2, TheGame.screenHeight / 8);
+            EBulletManager.ShootBullet(EBulletManager.BType.CapsuleEnergy, Ship.position + new Vector2(0, 250), 0, 1);
             int frames = 0;
             while (Ship.currentEnergy == 0 && frames++ < 300)
                 Play.Frames(1);
