@@ -908,6 +908,7 @@ namespace element.Contol
         /// <param name="e"></param>
         private void lblDesktop_Click(object sender, EventArgs e)
         {
+            Bitmap tmpBmp = null;
             try
             {
                 Microsoft.Win32.RegistryKey hRegKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Control Panel\desktop", true);
@@ -916,7 +917,7 @@ namespace element.Contol
                 hRegKey.Close();
 
                 string tmpFile = (string)filelist[ActiveIndex];
-                Bitmap tmpBmp = new Bitmap(@tmpFile);
+                tmpBmp = new Bitmap(@tmpFile);
 
                 int sWidth = Screen.PrimaryScreen.Bounds.Width;
                 int sHeight = Screen.PrimaryScreen.Bounds.Height;
@@ -926,7 +927,7 @@ namespace element.Contol
                 /*如果图片宽大于屏幕宽或高大于屏幕高，则需要缩小*/
                 if ((sWidth1 > sWidth) || (sHeight1 > sHeight))
                 {
-                    if (sWidth1 > sHeight1)
+                    if (sWidth1 * sHeight > sHeight1 * sWidth)
                     {
                         sHeight1 = sHeight1 * sWidth / sWidth1;
                         sWidth1 = sWidth;
@@ -936,12 +937,14 @@ namespace element.Contol
                         sWidth1 = sWidth1 * sHeight / sHeight1;
                         sHeight1 = sHeight;
                     }
-                    tmpBmp = new Bitmap(tmpBmp, sWidth1, sHeight1);
+                    Bitmap fitBmp = new Bitmap(tmpBmp, sWidth1, sHeight1);
+                    tmpBmp.Dispose();
+                    tmpBmp = fitBmp;
                 }
                 string tmpFiles = Environment.SystemDirectory + @"\5DFly_Wallpaper.bmp";
                 tmpBmp.Save(tmpFiles, System.Drawing.Imaging.ImageFormat.Bmp); //把图片保存为Bmp格式，替换原来桌面的配置文件……
 
-                int result = SystemParametersInfo(20, 1, tmpFiles, 0);     //调用Api更新桌面设置
+                int result = SystemParametersInfo(20, 1, tmpFiles, 3);     //调用Api更新桌面设置
                 if (result == 0) MessageBox.Show("设置桌面时发生错误，请重试！");
                 else MessageBox.Show("设置桌面成功！");
 
@@ -949,9 +952,17 @@ namespace element.Contol
 
 
             }
-            catch
+            catch (ArgumentException)
             {
                 MessageBox.Show("该图片类型无法设置为桌面，请选择后缀名为Bmp,Gif,Jpg,Jpeg或Png的图片文件！");
+            }
+            catch
+            {
+                MessageBox.Show("设置桌面时发生错误，请重试！");
+            }
+            finally
+            {
+                if (tmpBmp != null) tmpBmp.Dispose();
             }
         }
 
