@@ -159,6 +159,7 @@ namespace Element
             // menu.
             sfxVol = 1.0f;
             bgmVol = 1.0f;
+            MediaPlayer.Volume = bgmVol;
 
             debugmode = false;
             random = new Random();
@@ -251,7 +252,9 @@ namespace Element
         /// </summary>
         protected override void LoadContent()
         {
-            // Create a new SpriteBatch, which can be used to draw textures.
+            // Create a new SpriteBatch, which can be used to draw textures, and release the one a
+            // restart replaces.
+            spriteBatch?.Dispose();
             spriteBatch = new SpriteBatch(GraphicsDevice);
         }
 
@@ -507,7 +510,8 @@ namespace Element
                     volumeSound.Play(bgmVol, 0, 0);
                 }
 
-                // Music volume is applied only from this paused branch, on every paused frame.
+                // Music volume is applied from this paused branch, on every paused frame, and
+                // by Initialize.
                 MediaPlayer.Volume = bgmVol;
             }
             

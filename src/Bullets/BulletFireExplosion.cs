@@ -68,15 +68,18 @@ namespace Element.Bullets
         {
             //Animating
             animate = !animate;
-            // Frame n is shown from update 2n + 1. Frame 8 is set on update 17, the index then
-            // reaches 9, and alive is cleared.
+            // Frame n is shown from update 2n + 1. Frame 8 is set on update 17 and drawn; on
+            // update 19 the index is past the last frame and alive is cleared.
             if(animate)
             {
-                texture = Textures[TextureIndex];
-                TextureIndex++;
                 if (TextureIndex >= TexturesLength)
                 {
                     alive = false;
+                }
+                else
+                {
+                    texture = Textures[TextureIndex];
+                    TextureIndex++;
                 }
             }
             base.Update(gameTime);

@@ -51,8 +51,9 @@ namespace Element.Bullets
         {
             Matrix tempRotMatrix = Matrix.CreateRotationZ(rotation);
 
-            velocity.X = tempRotMatrix.M12 * velocity.Length();
-            velocity.Y = tempRotMatrix.M11 * -velocity.Length();
+            float length = velocity.Length();
+            velocity.X = tempRotMatrix.M12 * length;
+            velocity.Y = tempRotMatrix.M11 * -length;
 
             rotation *= 1.1f;
 

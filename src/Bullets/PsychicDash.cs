@@ -85,8 +85,8 @@ namespace Element.Bullets
             base.Update(gameTime);
 
             // LeavingBounds flags the left, right, top and bottom edges in that order. Each flag
-            // pins the dash half a texture width from that edge and stops its motion along that
-            // axis.
+            // pins the dash half a texture width (height, for top and bottom) from that edge and
+            // stops its motion along that axis.
             bool[] leave = LeavingBounds(screenWidth, screenHeight);
             if (leave[0])
             {
@@ -100,22 +100,23 @@ namespace Element.Bullets
             }
             if (leave[2])
             {
-                position.Y = texture.Width / 2;
+                position.Y = texture.Height / 2;
                 velocity.Y = 0;
             }
             if (leave[3])
             {
-                position.Y = screenHeight - texture.Width / 2;
+                position.Y = screenHeight - texture.Height / 2;
                 velocity.Y = 0;
             }
 
-            // The heading is averaged with last frame's value: turning from 0 toward π/2 gives
-            // π/4, which smooths turns in the trail.
-            direction = ((float)Math.Atan2(velocity.X, -velocity.Y) + previousDirection) / 2.0f;
+            // The heading is averaged with last frame's value the short way round: turning from 0
+            // toward π/2 gives π/4, and from π toward -3π/4 gives 9π/8 rather than π/8, which
+            // smooths turns in the trail.
+            direction = previousDirection + MathHelper.WrapAngle((float)Math.Atan2(velocity.X, -velocity.Y) - previousDirection) / 2.0f;
             previousDirection = direction;
 
             if (previousVelocity.Equals(Vector2.Zero))
-                direction = (float)Math.Atan2(velocity.X, -velocity.Y) + previousDirection;
+                direction = previousDirection = (float)Math.Atan2(velocity.X, -velocity.Y);
 
             // With no keys held, or with both axes stopped in a corner, the speed is 0 and no
             // trail is laid; any input gives about 14 or 20, well above 5.

@@ -233,6 +233,7 @@ namespace Element.Enemies
     {
         Vector2 myOrigin;
         static float speed;
+        static float launchSide = 1;
         bool shooting;
         int shot, maxShot = 8;
 
@@ -271,10 +272,10 @@ namespace Element.Enemies
             shooting = true;
             shot = maxShot;
             currentHealth = 10;
-            velocity = new Vector2(speed, (float)(TheGame.random.NextDouble() - 0.5) * 10);
+            velocity = new Vector2(speed * launchSide, (float)(TheGame.random.NextDouble() - 0.5) * 10);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
-            speed = -speed;
+            launchSide = -launchSide;
         }
 
         public override void Shoot()

@@ -110,9 +110,14 @@ namespace Element.Enemies
             {
                 crystalRotationIncrement = 0.2f;
             }
+            else
+            {
+                crystalRotationIncrement = 0.1f;
+            }
             //sets initial position and currentHealth
             currentPattern = initialPattern;
             patternIndex = 0;
+            position = origin;
             SetState(currentPattern[0]);
             currentHealth = maxHealth;
             base.Spawn(origin, dir);

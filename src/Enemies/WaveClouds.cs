@@ -5,7 +5,7 @@ namespace Element.Enemies
 {
     class WaveClouds : Wave
     {
-        private int cloudCooldown, cloudCooldownMax;
+        private int cloudCooldown, cloudCooldownMax = 5;
         public WaveClouds(int cooldown)
         {
             spawns.Enqueue(new Spawn(cooldown, EnemyManager.EType.EnemyNull, Vector2.Zero, false, Collidable.DIRECTION.DOWN));

@@ -318,7 +318,7 @@ namespace Element.Enemies
             Waves.Enqueue(new WaveVertBothSides(90, 100, 100, -30, Collidable.DIRECTION.DOWN, EType.PnemyBasic));
             Waves.Enqueue(new WaveWait(420, 0));
             Waves.Enqueue(new WaveSequenceHor(0, false, 100f, 1, -50f, Collidable.DIRECTION.RIGHT, EType.PnemyDropship));
-            Waves.Enqueue(new WaveSequenceHor(0, false, 100f, 1, -50f, Collidable.DIRECTION.RIGHT, EType.PnemyDropship));
+            Waves.Enqueue(new WaveSequenceHor(0, false, 100f, 1, TheGame.screenWidth+50, Collidable.DIRECTION.LEFT, EType.PnemyDropship));
             Waves.Enqueue(new WaveSequenceHor(0, false, 50f, 1, -100f, Collidable.DIRECTION.RIGHT, EType.PnemySentry));
             Waves.Enqueue(new WaveSequenceHor(0, false, 150f, 1, 0f, Collidable.DIRECTION.RIGHT, EType.PnemySentry));
 

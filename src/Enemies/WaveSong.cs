@@ -12,6 +12,7 @@ namespace Element.Enemies
         public WaveSong(int cooldown, int theIndex)
         {
             index = theIndex;
+            this.cooldown = cooldown;
             spawns.Enqueue(new Wave.Spawn(cooldown, EnemyManager.EType.EnemyNull, Vector2.Zero, false, Collidable.DIRECTION.DOWN));
             LoadNext();
         }

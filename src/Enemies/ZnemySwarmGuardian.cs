@@ -125,6 +125,7 @@ namespace Element.Enemies
             broodlingCooldown = broodlingCooldownMax;
             currentPattern = initialPattern;
             patternIndex = 0;
+            position = origin;
             SetState(currentPattern[0]);
             currentHealth = maxHealth;
 

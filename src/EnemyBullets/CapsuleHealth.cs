@@ -162,13 +162,13 @@ namespace Element.EnemyBullets
 
             if (bounces[(int)DIRECTION.UP])
             {
-                position.Y = texture.Width / 2;
+                position.Y = texture.Height / 2;
                 velocity.Y *= -1;
             }
 
             if (bounces[(int)DIRECTION.DOWN])
             {
-                position.Y = TheGame.screenHeight / 2 - texture.Width / 2;
+                position.Y = TheGame.screenHeight / 2 - texture.Height / 2;
                 velocity.Y *= -1;
             }
         }

@@ -90,12 +90,12 @@ namespace Element.EnemyBullets
             }
             if (bounds[2])
             {
-                position.Y = texture.Width / 2;
+                position.Y = texture.Height / 2;
                 velocity.Y *= -1;
             }
             if (bounds[3])
             {
-                position.Y = TheGame.screenHeight/2 - texture.Width / 2;
+                position.Y = TheGame.screenHeight/2 - texture.Height / 2;
                 velocity.Y *= -1;
             }
         }

@@ -10,13 +10,12 @@ namespace Element.EnemyBullets
         static float speed = 0;
         float currentSpeed = speed;
 
-        float drawRotation = (float)(TheGame.random.NextDouble() * 6);
-
         public ZBulletSwarm(ContentManager theContent)
             : base(theContent)
         {
             velocity = new Vector2(0, speed);
             texture = Content.Load<Texture2D>("Bullets\\Swarm");
+            drawRotation = (float)(TheGame.random.NextDouble() * 6);
             hitbox = (texture.Height + texture.Width) / 6f;
             damage = 1;
         }

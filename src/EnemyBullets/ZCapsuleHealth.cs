@@ -114,12 +114,12 @@ namespace Element.EnemyBullets
             }
             if (leave[2]) //Top
             {
-                position.Y = texture.Width / 2;
+                position.Y = texture.Height / 2;
                 velocity.Y *= -1;
             }
             if (leave[3]) //Bottom
             {
-                position.Y = TheGame.screenHeight/2 - texture.Width / 2;
+                position.Y = TheGame.screenHeight/2 - texture.Height / 2;
                 velocity.Y *= -1;
             }
         }

@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -66,8 +67,8 @@ namespace Element.Particles
                 else
                 {
                     texture = textures[textureIndex];
-                    color.R += 30;
-                    color.G += 30;
+                    color.R = (byte)Math.Min(255, color.R + 30);
+                    color.G = (byte)Math.Min(255, color.G + 30);
                     color.B += 10;
                 }
             }

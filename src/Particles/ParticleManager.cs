@@ -308,6 +308,7 @@ namespace Element.Particles
                     if (!p.alive)
                     {
                         p.rotation = rotation;
+                        p.speedModifier = speedscale;
                         p.Shoot(origin);
                         return p;
                     }
@@ -321,6 +322,7 @@ namespace Element.Particles
                     if (!p.alive)
                     {
                         p.rotation = rotation;
+                        p.speedModifier = speedscale;
                         p.Shoot(origin);
                         return p;
                     }
@@ -333,6 +335,7 @@ namespace Element.Particles
                     if (!p.alive)
                     {
                         p.rotation = rotation;
+                        p.speedModifier = speedscale;
                         p.Shoot(origin);
                         return p;
                     }

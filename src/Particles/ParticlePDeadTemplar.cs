@@ -1,10 +1,10 @@
 /*
  * A particle that flies from its spawn point toward the centre of the play area, leaving a
  * ParticlePTemplar puff every 10 updates, and waits there once it arrives. All instances share a
- * static arrival count. When two have arrived, templars remove themselves on their following
- * updates, and the one that brings the count back to zero spawns a ParticlePArchonWarp at the
- * centre and plays a sound. It follows the Bullet lifecycle: Shoot starts it, Update steps it, and
- * Clone makes a fresh copy.
+ * static arrival count. When two have arrived, the arrived templars remove themselves on their
+ * following updates, and the one that brings the count back to zero spawns a ParticlePArchonWarp
+ * at the centre and plays a sound. It follows the Bullet lifecycle: Shoot starts it, Update steps
+ * it, and Clone makes a fresh copy.
  */
 using System;
 using Microsoft.Xna.Framework;
@@ -22,9 +22,9 @@ namespace Element.Particles
     class ParticlePDeadTemplar : Bullet
     {
         /// <summary>
-        /// Shared by every instance. archonCount counts templars that have arrived and not yet
-        /// vanished, and archonTime stays set while they are being removed, until the count returns
-        /// to zero.
+        /// Shared by every instance and cleared when a run builds its pool. archonCount counts
+        /// templars that have arrived and not yet vanished, and archonTime stays set while they are
+        /// being removed, until the count returns to zero.
         /// </summary>
         private static int archonCount = 0;
         private static bool archonTime = false;
@@ -46,6 +46,8 @@ namespace Element.Particles
             : base(theContent)
         {
             particleMaxCooldown = 10;
+            archonCount = 0;
+            archonTime = false;
             texture = Content.Load<Texture2D>("Particles\\ParticlePTemplar");
         }
 
@@ -85,10 +87,10 @@ namespace Element.Particles
                 archonTime = true;
             }
 
-            // While archonTime is set, any templar that updates with the count above zero dies and
-            // lowers the count. Starting from 2, the first one to update goes to 1 and the second
-            // goes to 0, clears archonTime and spawns the warp.
-            if (archonTime && archonCount > 0)
+            // While archonTime is set, any arrived templar that updates with the count above zero
+            // dies and lowers the count. Starting from 2, the first one to update goes to 1 and the
+            // second goes to 0, clears archonTime and spawns the warp.
+            if (archonTime && archonCount > 0 && archonWaiting)
             {
                 alive = false;
                 archonCount--;

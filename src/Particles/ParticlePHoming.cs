@@ -50,6 +50,8 @@ namespace Element.Particles
         public override void Shoot(Vector2 origin)
         {
             textureIndex = 0;
+            ticker = 1;
+            texture = textures[0];
             base.Shoot(origin);
             // The draw angle is set from the rotation the flash was shot with.
             drawRotation = rotation;

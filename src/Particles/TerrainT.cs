@@ -11,6 +11,7 @@ namespace Element.Particles
     class TerrainT : Element.Bullets.Bullet
     {
         public static float speed = 1f;
+        bool triggered;
 
         /// <summary>
         /// Uses the tutorial terrain sprite.
@@ -29,7 +30,7 @@ namespace Element.Particles
         {
             velocity = new Vector2(0, speed);
             color = Color.White;
-            
+            triggered = false;
             base.Shoot(origin);
         }
 
@@ -44,8 +45,9 @@ namespace Element.Particles
 
         public override void Update(GameTime gameTime)
         {
-            if (position.Y >= 0)
+            if (position.Y >= 0 && !triggered)
             {
+                triggered = true;
                 Vector2 newPlace = new Vector2(position.X,position.Y-(texture.Height-10));
                 ParticleManager.SpawnParticle(ParticleManager.BType.TerrainT, newPlace, 0);
             }

@@ -223,13 +223,13 @@ namespace Element.Player
                     }
                     if (leaveBounds[2]) //up
                     {
-                        position.Y = (texture.Width / 2);
+                        position.Y = (texture.Height / 2);
                         velocity.Y = 0;
 
                     }
                     if (leaveBounds[3]) //down
                     {
-                        position.Y = screenHeight - (texture.Width / 2);
+                        position.Y = screenHeight - (texture.Height / 2);
                         velocity.Y = 0;
 
                     }

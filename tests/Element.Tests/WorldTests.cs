@@ -76,6 +76,41 @@ namespace Element.Tests
         }
 
         [Fact]
+        public void SongAndCloudWavesKeepTheirCooldowns()
+        {
+            Play.Quiet();
+            MediaPlayer.Play(TheGame.songs[0]);
+            var song = new WaveSong(3, 2);
+            song.Update(new GameTime());
+            Assert.Same(TheGame.songs[0], MediaPlayer.Queue.ActiveSong);
+            song.Update(new GameTime());
+            song.Update(new GameTime());
+            Assert.Same(TheGame.songs[2], MediaPlayer.Queue.ActiveSong);
+
+            int clouds = Play.Alive<ParticleCloud>(ParticleManager.GetInstance()).Count;
+            var wave = new WaveClouds(10);
+            for (int i = 0; i < 10; i++)
+                wave.Update(new GameTime());
+            Assert.Equal(clouds + 2, Play.Alive<ParticleCloud>(ParticleManager.GetInstance()).Count);
+        }
+
+        [Fact]
+        public void DeadTemplarsFormAnArchonInANewRunToo()
+        {
+            Vector2 centre = new Vector2(TheGame.screenWidth / 2, TheGame.screenHeight / 2 + 5);
+            Play.Quiet();
+            ParticleManager.SpawnParticle(ParticleManager.BType.ParticlePDeadTemplar, centre, 0, 1);
+            Play.Frames(2);
+
+            Play.Quiet();
+            ParticleManager.SpawnParticle(ParticleManager.BType.ParticlePDeadTemplar, centre, 0, 1);
+            ParticleManager.SpawnParticle(ParticleManager.BType.ParticlePDeadTemplar, centre, 0, 1);
+            Play.Frames(3);
+            Assert.Empty(Play.Alive<ParticlePDeadTemplar>(ParticleManager.GetInstance()));
+            Assert.Single(Play.Alive<ParticlePArchonWarp>(ParticleManager.GetInstance()));
+        }
+
+        [Fact]
         public void DeadEnemiesLeaveTheirParticleScoreAndDrops()
         {
             Play.Quiet();
