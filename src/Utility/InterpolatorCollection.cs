@@ -84,7 +84,8 @@ namespace Utility
         /// <remarks>
         /// This function is thread safe.
         /// </remarks>
-        public void Update(GameTime gameTime)        {
+        public void Update(GameTime gameTime)
+        {
             lock (interpolators)
             {
                 for (int i = 0; i < interpolators.ValidCount; ++i)

@@ -2,8 +2,6 @@ using System;
 
 using Microsoft.Xna.Framework;
 
-using Utility;
-
 namespace Utility
 {
     /// <summary>
