@@ -127,15 +127,13 @@ namespace element.Contol
 		}
 		private string getfile(int index)
 		{
-			string os = (string)filelist[index];
-			string os1 = os.Substring(os.LastIndexOf("\\")+1);
-			return os1;
+			string path = (string)filelist[index];
+			return path.Substring(path.LastIndexOf("\\")+1);
 		}
 
 		private string getfilepath(int index)
 		{
-			string os = (string)filelist[index];
-			return os;
+			return (string)filelist[index];
 		}
 
 		public void SetFilePattern(string[] value)
@@ -445,39 +443,24 @@ namespace element.Contol
 
 		#endregion
 
-		private Image img;
 		private void SlidePanelCtrl_Load(object sender, EventArgs e)
 		{
 			string sp = Application.StartupPath;
 
-			img = Image.FromFile(sp+@"\image\slidectrl\wallpaper.png");
-			lblDesktop.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\edit.bmp");
-			lblBack.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\save2.bmp");
-			lblSaveAs.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\bg.gif");
-			this.BackgroundImage = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\turnleft.gif");
-			lblTurnLeft.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\turnright.gif");
-			lblTurnRight.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\previous.gif");
-			lblPrevious.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\next.gif");
-			lblNext.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\zoomout.gif");
-			lblZoomOut.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\zoomin.gif");
-			lblZoomIn.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\zoom100.gif");
-			lblZoom100.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\fitscreen.gif");
-			lblZoomFit.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\huandeng.gif");
-			lblSlideShow.Image = img;
-			img = Image.FromFile(sp+@"\image\slidectrl\quanpin.gif");
-			lblFullScreen.Image = img;
+			lblDesktop.Image = Image.FromFile(sp+@"\image\slidectrl\wallpaper.png");
+			lblBack.Image = Image.FromFile(sp+@"\image\slidectrl\edit.bmp");
+			lblSaveAs.Image = Image.FromFile(sp+@"\image\slidectrl\save2.bmp");
+			this.BackgroundImage = Image.FromFile(sp+@"\image\slidectrl\bg.gif");
+			lblTurnLeft.Image = Image.FromFile(sp+@"\image\slidectrl\turnleft.gif");
+			lblTurnRight.Image = Image.FromFile(sp+@"\image\slidectrl\turnright.gif");
+			lblPrevious.Image = Image.FromFile(sp+@"\image\slidectrl\previous.gif");
+			lblNext.Image = Image.FromFile(sp+@"\image\slidectrl\next.gif");
+			lblZoomOut.Image = Image.FromFile(sp+@"\image\slidectrl\zoomout.gif");
+			lblZoomIn.Image = Image.FromFile(sp+@"\image\slidectrl\zoomin.gif");
+			lblZoom100.Image = Image.FromFile(sp+@"\image\slidectrl\zoom100.gif");
+			lblZoomFit.Image = Image.FromFile(sp+@"\image\slidectrl\fitscreen.gif");
+			lblSlideShow.Image = Image.FromFile(sp+@"\image\slidectrl\huandeng.gif");
+			lblFullScreen.Image = Image.FromFile(sp+@"\image\slidectrl\quanpin.gif");
 		}
 
 		string imagePath;
@@ -512,8 +495,8 @@ namespace element.Contol
 				}else
 				{
 					//第一张显示设定的图片
-					string os = (string)filelist[0];
-					imageFileName = os.Substring(os.LastIndexOf("\\")+1);
+					string path = (string)filelist[0];
+					imageFileName = path.Substring(path.LastIndexOf("\\")+1);
 				}
 			}else
 			{
@@ -557,16 +540,12 @@ namespace element.Contol
 		{
 			ArrayList allfiles = new ArrayList();
 			string [] files = null;
-			string pattern;
-			string file;
 
-			foreach (string os in p_FilePattern) 
+			foreach (string pattern in p_FilePattern) 
 			{
-				pattern = os;
 				files = Directory.GetFiles(imagePath,pattern);
-				foreach (string os1 in files) 
+				foreach (string file in files) 
 				{
-					file = os1;
 					allfiles.Add(file);
 				}
 			}
@@ -917,38 +896,36 @@ namespace element.Contol
                 hRegKey.Close();
 
                 string tmpFile = (string)filelist[ActiveIndex];
-                tmpBmp = new Bitmap(@tmpFile);
+                tmpBmp = new Bitmap(tmpFile);
 
                 int sWidth = Screen.PrimaryScreen.Bounds.Width;
                 int sHeight = Screen.PrimaryScreen.Bounds.Height;
-                int sWidth1 = tmpBmp.Width;
-                int sHeight1 = tmpBmp.Height;
+                int bmpWidth = tmpBmp.Width;
+                int bmpHeight = tmpBmp.Height;
 
                 /*如果图片宽大于屏幕宽或高大于屏幕高，则需要缩小*/
-                if ((sWidth1 > sWidth) || (sHeight1 > sHeight))
+                if ((bmpWidth > sWidth) || (bmpHeight > sHeight))
                 {
-                    if (sWidth1 * sHeight > sHeight1 * sWidth)
+                    if (bmpWidth * sHeight > bmpHeight * sWidth)
                     {
-                        sHeight1 = sHeight1 * sWidth / sWidth1;
-                        sWidth1 = sWidth;
+                        bmpHeight = bmpHeight * sWidth / bmpWidth;
+                        bmpWidth = sWidth;
                     }
                     else
                     {
-                        sWidth1 = sWidth1 * sHeight / sHeight1;
-                        sHeight1 = sHeight;
+                        bmpWidth = bmpWidth * sHeight / bmpHeight;
+                        bmpHeight = sHeight;
                     }
-                    Bitmap fitBmp = new Bitmap(tmpBmp, sWidth1, sHeight1);
+                    Bitmap fitBmp = new Bitmap(tmpBmp, bmpWidth, bmpHeight);
                     tmpBmp.Dispose();
                     tmpBmp = fitBmp;
                 }
-                string tmpFiles = Environment.SystemDirectory + @"\5DFly_Wallpaper.bmp";
-                tmpBmp.Save(tmpFiles, System.Drawing.Imaging.ImageFormat.Bmp); //把图片保存为Bmp格式，替换原来桌面的配置文件……
+                string wallpaperFile = Environment.SystemDirectory + @"\5DFly_Wallpaper.bmp";
+                tmpBmp.Save(wallpaperFile, System.Drawing.Imaging.ImageFormat.Bmp); //把图片保存为Bmp格式，替换原来桌面的配置文件……
 
-                int result = SystemParametersInfo(20, 1, tmpFiles, 3);     //调用Api更新桌面设置
+                int result = SystemParametersInfo(20, 1, wallpaperFile, 3);     //调用Api更新桌面设置
                 if (result == 0) MessageBox.Show("设置桌面时发生错误，请重试！");
                 else MessageBox.Show("设置桌面成功！");
-
-                tmpBmp.Dispose();
 
 
             }
