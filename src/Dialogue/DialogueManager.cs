@@ -37,7 +37,7 @@ namespace Element.Dialogue
         private SpriteFont Font;
 
         // Speaker Related
-        private Queue<bool> DialougeQueue;
+        private Queue<bool> DialogueQueue;
         private DialoguePortrait PlayerPortrait;
         private DialoguePortrait EnemyPortrait;
         /// <summary>

@@ -8,7 +8,7 @@ namespace Element.Enemies
 {
     class ZnemyKamikaze: Znemy
     {
-        private static int deathcoolDownMax = 600;
+        private static int deathCooldownMax = 600;
         private int deathCooldown;
 
         private static int texturesLength = 6;
@@ -40,7 +40,7 @@ namespace Element.Enemies
 
         public override void Spawn(Microsoft.Xna.Framework.Vector2 origin, DIRECTION dir)
         {
-            deathCooldown = deathcoolDownMax;
+            deathCooldown = deathCooldownMax;
             textureCooldown = textureCooldownMax;
             currentHealth = 1;
             velocity = new Vector2(speed, (float)(TheGame.random.NextDouble() - .5) * 10);

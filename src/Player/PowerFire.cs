@@ -60,7 +60,7 @@ namespace Element.Player
         private Vector2 full4 = new Vector2(-spacing * 3, spacing);
         #endregion
 
-        #region ContructorS
+        #region Constructors
         public PowerFire(ContentManager Content)
             : base(Content)
         {

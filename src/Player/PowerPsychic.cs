@@ -123,7 +123,7 @@ namespace Element.Player
         /// copy of the ship's position, so moving it never moves the ship. For example, a ship at y
         /// = 900 gets bullets at y = 860, 820, and so on down to 100.
         /// </summary>
-        private void GenerateCollisionShperes()
+        private void GenerateCollisionSpheres()
         {
             Vector2 pos = PlayerShip.GetInstance().position;
             for (int i = 0; i < 20; i++)
@@ -144,22 +144,22 @@ namespace Element.Player
         /// </summary>
         public override void PrimaryFireLo()
         {
-            GenerateCollisionShperes();
+            GenerateCollisionSpheres();
             maxCooldown = 12;
         }
         public override void PrimaryFireMed()
         {
-            GenerateCollisionShperes();
+            GenerateCollisionSpheres();
             maxCooldown = 10;
         }
         public override void PrimaryFireHi()
         {
-            GenerateCollisionShperes();
+            GenerateCollisionSpheres();
             maxCooldown = 8;
         }
         public override void PrimaryFireFull()
         {
-            GenerateCollisionShperes();
+            GenerateCollisionSpheres();
             maxCooldown = 7;
         }
 
