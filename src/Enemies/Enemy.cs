@@ -15,7 +15,7 @@ namespace Element.Enemies
 
         protected int shootingCooldownMax, shootingCooldown;
 
-        protected float g;
+        protected float moveSpeed;
 
         public Enemy(ContentManager theContent) : base(theContent) { }
         public virtual void Shoot() { }
@@ -145,8 +145,8 @@ namespace Element.Enemies
         {
             texture = Content.Load<Texture2D>("Enemies\\" + "PMissile");
             shootingCooldownMax = 45;
-            g = 2;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 4;
         }
@@ -156,7 +156,7 @@ namespace Element.Enemies
             state = State.advancing;
             movementCooldown = 120;
             currentHealth = 4;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
         }

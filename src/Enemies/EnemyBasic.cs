@@ -13,8 +13,8 @@ namespace Element.Enemies
         {
             texture = Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Enemies\\Basic");
             shootingCooldownMax = 30;
-            g = 15;
-            velocity = new Vector2(0, g);
+            moveSpeed = 15;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 4;
         }
@@ -27,7 +27,7 @@ namespace Element.Enemies
             }
             dive = false;
             currentHealth = 4;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
         }

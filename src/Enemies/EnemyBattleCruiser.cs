@@ -147,9 +147,9 @@ namespace Element.Enemies
                 }
             }
 
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             texture = textures[0];
-            g = 2;
+            moveSpeed = 2;
             // A third of the mean of width and height.
             hitbox = (texture.Width + texture.Height) / 6f;
             // Each of the three phases starts from this value, so the fight takes three full bars
@@ -191,9 +191,9 @@ namespace Element.Enemies
         }
 
         /// <summary>
-        /// Movement cases aim velocity at their waypoint with length g. Attack cases stop the ship.
-        /// Every case reloads the cooldown, and timed cases also reload numShots. state is assigned
-        /// only after the case has run.
+        /// Movement cases aim velocity at their waypoint with length moveSpeed. Attack cases stop the
+        /// ship. Every case reloads the cooldown, and timed cases also reload numShots. state is
+        /// assigned only after the case has run.
         /// </summary>
         private void SetState(State theState)
         {
@@ -203,11 +203,11 @@ namespace Element.Enemies
                     destination = frontPosition;
                     shootingCooldownMax = 5;
                     shootingCooldown = shootingCooldownMax;
-                    // The direction is normalised and scaled by g. For example, a gap of (0, 120)
-                    // becomes (0, 1) and then (0, 2).
+                    // The direction is normalised and scaled by moveSpeed. For example, a gap of
+                    // (0, 120) becomes (0, 1) and then (0, 2).
                     velocity = frontPosition - position;
                     velocity.Normalize();
-                    velocity *= g;
+                    velocity *= moveSpeed;
                     break;
                 case State.Back:
                     destination = backPosition;
@@ -215,7 +215,7 @@ namespace Element.Enemies
                     shootingCooldown = shootingCooldownMax;
                     velocity = backPosition - position;
                     velocity.Normalize();
-                    velocity *= g;
+                    velocity *= moveSpeed;
                     break;
                 case State.Left:
                     destination = leftPosition;
@@ -223,7 +223,7 @@ namespace Element.Enemies
                     shootingCooldown = shootingCooldownMax;
                     velocity = leftPosition - position;
                     velocity.Normalize();
-                    velocity *= g;
+                    velocity *= moveSpeed;
                     break;
                 case State.Right:
                     destination = rightPosition;
@@ -231,7 +231,7 @@ namespace Element.Enemies
                     shootingCooldown = shootingCooldownMax;
                     velocity = rightPosition - position;
                     velocity.Normalize();
-                    velocity *= g;
+                    velocity *= moveSpeed;
                     break;
                 case State.Lasers:
                     shootingCooldownMax = 5;

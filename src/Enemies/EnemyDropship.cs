@@ -19,8 +19,8 @@ namespace Element.Enemies
             texture = Content.Load<Texture2D>(@"Enemies\Dropship");
             // A cooldown this long keeps the ship from firing in normal play.
             shootingCooldownMax = 9999999;
-            g = 2;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2;
+            velocity = new Vector2(0, moveSpeed);
             // The radius is the mean of half the width and half the height: a 40 by 60 texture
             // gives (40 + 60) / 4 = 25.
             hitbox = (texture.Width + texture.Height) / 4.0f;
@@ -30,7 +30,7 @@ namespace Element.Enemies
         public override void Spawn(Vector2 origin, Collidable.DIRECTION dir)
         {
             currentHealth = 10;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
             // The texture faces down, so other directions turn it by half, quarter and

@@ -21,16 +21,16 @@ namespace Element.Enemies
         {
             this.texture = Content.Load<Texture2D>("Enemies\\Homing");
             shootingCooldownMax = 50;
-            g = 10;
-            velocity = new Vector2(0, g);
+            moveSpeed = 10;
+            velocity = new Vector2(0, moveSpeed);
             this.hitbox = (texture.Width + texture.Height) / 6f;
         }
         public override void Spawn(Vector2 origin, DIRECTION dir)
         {
-            currentSpeed = g;
+            currentSpeed = moveSpeed;
             retreat = false;
             currentHealth = 3;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
         }

@@ -26,8 +26,8 @@ namespace Element.Enemies
         {
             texture = Content.Load<Texture2D>(@"Enemies/Missile");
             shootingCooldownMax = 30;
-            g = 2;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 10;
         }
@@ -41,7 +41,7 @@ namespace Element.Enemies
             state = State.advancing;
             movementCooldown = 120;
             currentHealth = 10;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
         }

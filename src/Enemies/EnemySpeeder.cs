@@ -15,9 +15,9 @@ namespace Element.Enemies
         {
             texture = Content.Load<Texture2D>("Enemies\\Speeder");
             shootingCooldownMax = 60;
-            g = 5;
+            moveSpeed = 5;
 
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 4;
 
@@ -28,7 +28,7 @@ namespace Element.Enemies
         public override void Spawn(Vector2 origin, DIRECTION dir)
         {
             currentHealth = 4;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
 
             base.Spawn(origin, dir);

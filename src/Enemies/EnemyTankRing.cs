@@ -15,8 +15,8 @@ namespace Element.Enemies
         {
             texture = Content.Load<Texture2D>(@"Enemies\Tankring");
             shootingCooldownMax = 30;
-            g = 2;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 100;
         }
@@ -26,7 +26,7 @@ namespace Element.Enemies
             shooting = false;
             movementCooldown = 120;
             currentHealth = 50;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
 
             base.Spawn(origin, dir);

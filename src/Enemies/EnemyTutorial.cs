@@ -53,8 +53,8 @@ namespace Element.Enemies
         {
             texture = Content.Load<Texture2D>(@"Enemies\Tutorial");
             shootingCooldownMax = 30;
-            g = 15;
-            velocity = new Vector2(0, g);
+            moveSpeed = 15;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = 25;
             // A very large pool, restored on every Spawn. If it does reach zero, Update treats
             // that like a difficulty pad, ending the stage with the same reset.
@@ -64,7 +64,7 @@ namespace Element.Enemies
         public override void Spawn(Vector2 origin, Collidable.DIRECTION dir)
         {
             currentHealth = 999999;
-            // Zeroing velocity here replaces the downward g set in the constructor before
+            // Zeroing velocity here replaces the downward moveSpeed set in the constructor before
             // base.Spawn places the enemy.
             velocity = Vector2.Zero;
             // The cooldown restarts at the full 30 on every spawn.

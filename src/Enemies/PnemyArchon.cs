@@ -25,15 +25,15 @@ namespace Element.Enemies
             particleCooldown = particleMaxCooldown;
             texture = Content.Load<Texture2D>("Enemies\\PArchon");
             shootingCooldownMax = 120;
-            g = 2;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
         }
 
         public override void Spawn(Vector2 origin, Collidable.DIRECTION dir)
         {
             currentHealth = 100;
-            velocity = new Vector2(0, -g);
+            velocity = new Vector2(0, -moveSpeed);
             shootingCooldown = 0;
 
             base.Spawn(origin, dir);
@@ -83,12 +83,12 @@ namespace Element.Enemies
             vectorToPlayer.Normalize();
             velocity += vectorToPlayer * .1f;
             velocity.Normalize();
-            velocity *= g;
+            velocity *= moveSpeed;
 
             float angle = (float)Math.Atan2(velocity.X, -velocity.Y);
             Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + angle);
-            velocity.X = rotationMatrix.M12 * g;
-            velocity.Y = rotationMatrix.M11 * -g;
+            velocity.X = rotationMatrix.M12 * moveSpeed;
+            velocity.Y = rotationMatrix.M11 * -moveSpeed;
 
             base.Update(gameTime);
             if (currentHealth <= 0)

@@ -21,8 +21,8 @@ namespace Element.Enemies
 
             texture = Content.Load<Texture2D>("Enemies\\PBasic");
             shootingCooldownMax = 60;
-            g = 2f;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2f;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 4;
         }
@@ -31,7 +31,7 @@ namespace Element.Enemies
         {
             zigzag = maxZigzag;
             currentHealth = 4;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
 

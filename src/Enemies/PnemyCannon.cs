@@ -38,8 +38,8 @@ namespace Element.Enemies
             }
             texture = textures[0];
             shootingCooldownMax = 120;
-            g = 2;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 10;
             forcedVelocity = new Vector2(0, 1);
@@ -50,7 +50,7 @@ namespace Element.Enemies
             stopWalking = 180;
             textureIndex = 0;
             currentHealth = 10;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
             if (velocity.Y < 0)

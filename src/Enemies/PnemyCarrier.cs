@@ -85,11 +85,11 @@ namespace Element.Enemies
             boss = true;
             currentPattern = initialPattern;
             SetState(currentPattern[0]);
-            this.velocity = new Vector2(0, this.g);
+            this.velocity = new Vector2(0, this.moveSpeed);
 
             //sets texture, max fire rate, and velocity
             this.texture = Content.Load<Texture2D>("Enemies\\PCarrier");
-            this.g = 2;
+            this.moveSpeed = 2;
             this.hitbox = (this.texture.Width + this.texture.Height) / 6f;
             this.maxHealth = 200;
 
@@ -134,7 +134,7 @@ namespace Element.Enemies
                     this.shootingCooldown = shootingCooldownMax;
                     this.velocity = frontPosition - position;
                     this.velocity.Normalize();
-                    this.velocity *= g;
+                    this.velocity *= moveSpeed;
                     break;
                 case State.Back:
                     crystalRotation = Tau / 6;
@@ -143,7 +143,7 @@ namespace Element.Enemies
                     this.shootingCooldown = shootingCooldownMax;
                     this.velocity = backPosition - position;
                     this.velocity.Normalize();
-                    this.velocity *= g;
+                    this.velocity *= moveSpeed;
                     break;
                 case State.Left:
                     crystalRotation = Tau / 6;
@@ -152,7 +152,7 @@ namespace Element.Enemies
                     this.shootingCooldown = shootingCooldownMax;
                     this.velocity = leftPosition - position;
                     this.velocity.Normalize();
-                    this.velocity *= g;
+                    this.velocity *= moveSpeed;
                     break;
                 case State.Right:
                     crystalRotation = Tau / 6;
@@ -161,7 +161,7 @@ namespace Element.Enemies
                     this.shootingCooldown = shootingCooldownMax;
                     this.velocity = rightPosition - position;
                     this.velocity.Normalize();
-                    this.velocity *= g;
+                    this.velocity *= moveSpeed;
                     break;
                 case State.Interceptors:
                     EnemyManager.SpawnEnemy(EnemyManager.EType.PnemyInterceptor, this.position + MissileOffset1, DIRECTION.NULL);

@@ -21,8 +21,8 @@ namespace Element.Enemies
         {
             texture = Content.Load<Texture2D>("Enemies\\PDropship");
             shootingCooldownMax = 45;
-            g = 2;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 4f;
             currentHealth = 10;
         }
@@ -30,7 +30,7 @@ namespace Element.Enemies
         public override void Spawn(Vector2 origin, DIRECTION dir)
         {
             currentHealth = 10;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
             switch (dir)

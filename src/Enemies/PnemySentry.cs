@@ -25,8 +25,8 @@ namespace Element.Enemies
         public PnemySentry(ContentManager theContent) : base(theContent) {
             texture = Content.Load<Texture2D>("Enemies\\PSentry");
             shootingCooldownMax = 90;
-            g = 4f;
-            velocity = new Vector2(0, g);
+            moveSpeed = 4f;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 5;
         }
@@ -37,7 +37,7 @@ namespace Element.Enemies
             if (TheGame.difficulty == TheGame.Difficulty.Easy ||
                 TheGame.difficulty == TheGame.Difficulty.Medium)
             {
-                g = 2f;
+                moveSpeed = 2f;
             }
             if (TheGame.difficulty == TheGame.Difficulty.Hard)
             {
@@ -52,7 +52,7 @@ namespace Element.Enemies
 
             shot = false;
             currentHealth = 5;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
 

@@ -20,8 +20,8 @@ namespace Element.Enemies
             imaShield = true;
             texture = Content.Load<Texture2D>("Enemies\\PShield");
             shootingCooldownMax = 9999999;
-            g = 0;
-            velocity = new Vector2(0, g);
+            moveSpeed = 0;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 4f;
             currentHealth = 20;
         }
@@ -29,7 +29,7 @@ namespace Element.Enemies
         public override void Spawn(Vector2 origin, DIRECTION dir)
         {
             currentHealth = 20;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
         }

@@ -29,8 +29,8 @@ namespace Element.Enemies
             // The cooldown is far beyond the timer, which ends within 120 updates of a spawn or a
             // lock, so no shot ever comes due.
             shootingCooldownMax = 9999999; // STOP IT! I've already told you I don't want to shoot...
-            g = 0;
-            velocity = new Vector2(0, g);
+            moveSpeed = 0;
+            velocity = new Vector2(0, moveSpeed);
             // The hitbox is a third of the average side length: (w + h) / 6.
             hitbox = (texture.Width + texture.Height) / 6f;
 
@@ -41,7 +41,7 @@ namespace Element.Enemies
         {
             stuckOnPlayer = false;
             currentHealth = 5;
-            velocity = new Vector2(0, g); // Reset velocity when needed
+            velocity = new Vector2(0, moveSpeed); // Reset velocity when needed
             shootingCooldown = shootingCooldownMax; // REST IN PEACE NO SHOOT!
             base.Spawn(origin, dir);
             timer = 120;      // Stasis lasts 2 seconds

@@ -20,8 +20,8 @@ namespace Element.Enemies
             particleCooldown = particleMaxCooldown;
             texture = Content.Load<Texture2D>("Enemies\\PTemplar");
             shootingCooldownMax = 90;
-            g = 2f;
-            velocity = new Vector2(0,g);
+            moveSpeed = 2f;
+            velocity = new Vector2(0,moveSpeed);
             hitbox = (float)(texture.Width + texture.Height) / 6;
             
             currentHealth = 100;
@@ -41,7 +41,7 @@ namespace Element.Enemies
             shooting = false;
             movementCooldown = 180;
             currentHealth = 100;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
         }

@@ -19,9 +19,9 @@ namespace Element.Enemies
             particleMaxCooldown = 3;
             texture = Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Enemies\\ZBasic");
             shootingCooldownMax = 60;
-            g = 1;
+            moveSpeed = 1;
             hSpeed = 1;
-            velocity = new Vector2(hSpeed, g);
+            velocity = new Vector2(hSpeed, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 5;
         }
@@ -31,7 +31,7 @@ namespace Element.Enemies
             particleCooldown = particleMaxCooldown;
             direction = 1;
             currentHealth = 5;
-            velocity = new Vector2(hSpeed, g);
+            velocity = new Vector2(hSpeed, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
         }

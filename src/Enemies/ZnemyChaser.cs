@@ -32,11 +32,11 @@ namespace Element.Enemies
             }
 
             //sets texture, max fire rate, and velocity
-            this.velocity = new Vector2(0, this.g);
+            this.velocity = new Vector2(0, this.moveSpeed);
             this.texture = textures[0];
             this.shootingCooldownMax = 50;
-            this.g = 10;
-            this.velocity = new Vector2(0, this.g);
+            this.moveSpeed = 10;
+            this.velocity = new Vector2(0, this.moveSpeed);
             this.hitbox = (this.texture.Width + this.texture.Height) / 6f;
         }
 
@@ -46,7 +46,7 @@ namespace Element.Enemies
             this.shots = 5;
             this.textureCooldown = textureCooldownMax;
             this.currentHealth = 3;
-            this.velocity = new Vector2(0, this.g);
+            this.velocity = new Vector2(0, this.moveSpeed);
             this.shootingCooldown = this.shootingCooldownMax;
             base.Spawn(origin, dir);
         }

@@ -14,8 +14,8 @@ namespace Element.Enemies
             //sets texture, max fire rate, and velocity
             this.texture = Content.Load<Texture2D>("Enemies\\ZDropship");
             this.shootingCooldownMax = 9999999;
-            this.g = 2;
-            this.velocity = new Vector2(0, this.g);
+            this.moveSpeed = 2;
+            this.velocity = new Vector2(0, this.moveSpeed);
             this.hitbox = (this.texture.Width + this.texture.Height) / 4f;
             this.currentHealth = 10;
         }
@@ -23,7 +23,7 @@ namespace Element.Enemies
         public override void Spawn(Vector2 origin, DIRECTION dir)
         {
             this.currentHealth = 10;
-            this.velocity = new Vector2(0, this.g);
+            this.velocity = new Vector2(0, this.moveSpeed);
             this.shootingCooldown = this.shootingCooldownMax;
             base.Spawn(origin, dir);
 

@@ -20,8 +20,8 @@ namespace Element.Enemies
             //sets texture, max fire rate, and velocity
             this.texture = Content.Load<Texture2D>("Enemies\\ZEgg");
             this.shootingCooldownMax = 15;
-            this.g = 1.5f;
-            this.velocity = new Vector2(0, this.g);
+            this.moveSpeed = 1.5f;
+            this.velocity = new Vector2(0, this.moveSpeed);
             this.hitbox = (this.texture.Width + this.texture.Height) / 6f;
             this.currentHealth = 30;
         }
@@ -31,7 +31,7 @@ namespace Element.Enemies
             this.currentScale = this.scaleUp;
             this.sizeCounter = 1;
             this.currentHealth = 30;
-            this.velocity = new Vector2(0, this.g);
+            this.velocity = new Vector2(0, this.moveSpeed);
             this.shootingCooldown = this.shootingCooldownMax;
             base.Spawn(origin, dir);
         }

@@ -29,8 +29,8 @@ namespace Element.Enemies
         {
             texture = Content.Load<Texture2D>(@"Enemies\ZHatchling");
             shootingCooldownMax = 2;
-            g = 1f;
-            velocity = new Vector2(0, g);
+            moveSpeed = 1f;
+            velocity = new Vector2(0, moveSpeed);
             // Dividing by 6 instead of 4 gives a contact radius two thirds of the usual half-size
             // average.
             hitbox = (float)(texture.Width + texture.Height) / 6;
@@ -44,7 +44,7 @@ namespace Element.Enemies
             base.Spawn(origin, dir);
             scaleUp = 0.01f;
             homing = true;
-            currentSpeed = g;
+            currentSpeed = moveSpeed;
             currentHealth = 2;
             shootingCooldown = shootingCooldownMax;
 

@@ -42,8 +42,8 @@ namespace Element.Enemies
             }
             texture = textures[0];
             shootingCooldownMax = 30;
-            g = 2f;
-            velocity = new Vector2(0, g);
+            moveSpeed = 2f;
+            velocity = new Vector2(0, moveSpeed);
             hitbox = (texture.Width + texture.Height) / 6f;
             currentHealth = 3;
             forcedVelocity = new Vector2(0, 1);
@@ -55,7 +55,7 @@ namespace Element.Enemies
             stopCounter = 90;
             shooting = false;
             currentHealth = 3;
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             shootingCooldown = shootingCooldownMax;
             base.Spawn(origin, dir);
             if (velocity.Y < 0)

@@ -98,9 +98,9 @@ namespace Element.Enemies
                     textures[i - 1] = Content.Load<Texture2D>("Enemies\\SwarmGuardian" + i);
                 }
             }
-            velocity = new Vector2(0, g);
+            velocity = new Vector2(0, moveSpeed);
             texture = textures[0];
-            g = 2f;
+            moveSpeed = 2f;
             hitbox = (texture.Width + texture.Height) / 6f;
             maxHealth = 200;
 
@@ -142,7 +142,7 @@ namespace Element.Enemies
                     shootingCooldown = shootingCooldownMax;
                     velocity = frontPosition - position;
                     velocity.Normalize();
-                    velocity *= g;
+                    velocity *= moveSpeed;
                     break;
 
                 case State.Back:
@@ -151,7 +151,7 @@ namespace Element.Enemies
                     shootingCooldown = shootingCooldownMax;
                     velocity = backPosition - position;
                     velocity.Normalize();
-                    velocity *= g;
+                    velocity *= moveSpeed;
                     break;
 
                 case State.Left:
@@ -160,7 +160,7 @@ namespace Element.Enemies
                     shootingCooldown = shootingCooldownMax;
                     velocity = leftPosition - position;
                     velocity.Normalize();
-                    velocity *= g;
+                    velocity *= moveSpeed;
                     break;
 
                 case State.Right:
@@ -169,7 +169,7 @@ namespace Element.Enemies
                     shootingCooldown = shootingCooldownMax;
                     velocity = rightPosition - position;
                     velocity.Normalize();
-                    velocity *= g;
+                    velocity *= moveSpeed;
                     break;
 
                 case State.Spray:

@@ -8,7 +8,6 @@ namespace Element.Enemies
     {
         bool shooting;
         int movementCooldown;
-        float moveSpeed;
 
         public ZnemyTankSpray(ContentManager theContent)
             : base(theContent)
