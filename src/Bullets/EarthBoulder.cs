@@ -46,8 +46,8 @@ namespace Element.Bullets
                     float tempoffset = (float)TheGame.random.NextDouble() * this.hitbox;
                     float tempangle = (float)TheGame.random.NextDouble() * Tau;
                     Vector2 tempvector = new Vector2(tempoffset * (float)Math.Cos(tempangle), tempoffset * (float)Math.Sin(tempangle));
-                    float tempspeed = ((float)TheGame.random.NextDouble() - 0.5f) * 0.25f;
-                    BulletManager.ShootBullet(BulletManager.BType.EarthPebbles, this.position + tempvector, tempspeed);
+                    float tempRotation = ((float)TheGame.random.NextDouble() - 0.5f) * 0.25f;
+                    BulletManager.ShootBullet(BulletManager.BType.EarthPebbles, this.position + tempvector, tempRotation);
                 }
             }
         }

@@ -319,9 +319,9 @@ namespace Element.Enemies
             velocity.Normalize();
             velocity *= speed;
             float rot = (float)Math.Atan2(velocity.X, -velocity.Y);
-            Matrix rotation = Matrix.CreateRotationZ(this.rotation + rot);
-            velocity.X = rotation.M12 * speed;
-            velocity.Y = rotation.M11 * -speed;
+            Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + rot);
+            velocity.X = rotationMatrix.M12 * speed;
+            velocity.Y = rotationMatrix.M11 * -speed;
             drawRotation = rot + 3.14159f;
             if (!shooting)
             {

@@ -316,7 +316,7 @@ namespace Element.Enemies
                 // every later cycle is two volleys after four silent calls.
                 if (burstCounter > 0)
                 {
-                    float timer = 1;
+                    float speedScale = 1;
                     // Six missiles in mirrored pairs at ±1, ±2 and ±3 podAngle. With podAngle PI/4
                     // these are ±45, ±90 and ±135 degrees.
                     ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, podAngle);
@@ -326,19 +326,19 @@ namespace Element.Enemies
                     ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, 3 * podAngle);
                     ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, -3 * podAngle);
                     // Hard and Lunatic add pairs at ±4 to ±6 podAngle (±180 to ±270 degrees at
-                    // PI/4) and pass timer as a fourth argument: 1 on Hard, 2 on Lunatic.
+                    // PI/4) and pass speedScale as a fourth argument: 1 on Hard, 2 on Lunatic.
                     if (TheGame.difficulty == TheGame.Difficulty.Hard || TheGame.difficulty == TheGame.Difficulty.Lunatic)
                     {
                         if (TheGame.difficulty == TheGame.Difficulty.Lunatic)
                         {
-                            timer = 2;
+                            speedScale = 2;
                         }
-                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, 4 * podAngle, timer);
-                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, -4 * podAngle, timer);
-                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, 5 * podAngle, timer);
-                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, -5 * podAngle, timer);
-                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, 6 * podAngle, timer);
-                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, -6 * podAngle, timer);
+                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, 4 * podAngle, speedScale);
+                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, -4 * podAngle, speedScale);
+                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, 5 * podAngle, speedScale);
+                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, -5 * podAngle, speedScale);
+                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, 6 * podAngle, speedScale);
+                        ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, -6 * podAngle, speedScale);
                     }
                     Collidable.PlaySound(2);
                 }
@@ -406,7 +406,7 @@ namespace Element.Enemies
                 }
                 // Every Open and Close step fires the same missile ring as a Missiles volley, with
                 // sound 0 instead of 2.
-                float timer = 1;
+                float speedScale = 1;
                 ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, podAngle);
                 ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, -podAngle);
                 ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, 2 * podAngle);
@@ -417,14 +417,14 @@ namespace Element.Enemies
                 {
                     if (TheGame.difficulty == TheGame.Difficulty.Lunatic)
                     {
-                        timer = 2;
+                        speedScale = 2;
                     }
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, 4 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, -4 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, 5 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, -5 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, 6 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, -6 * podAngle, timer);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, 4 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, -4 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, 5 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, -5 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, 6 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, -6 * podAngle, speedScale);
                 }
                 Collidable.PlaySound(0);
             }
@@ -440,7 +440,7 @@ namespace Element.Enemies
                 {
                     texture = textures[textureIndex];
                 }
-                float timer = 1;
+                float speedScale = 1;
                 ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, podAngle);
                 ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, -podAngle);
                 ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, 2 * podAngle);
@@ -451,14 +451,14 @@ namespace Element.Enemies
                 {
                     if (TheGame.difficulty == TheGame.Difficulty.Lunatic)
                     {
-                        timer = 2;
+                        speedScale = 2;
                     }
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, 4 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, -4 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, 5 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, -5 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, 6 * podAngle, timer);
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, -6 * podAngle, timer);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, 4 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset1, -4 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, 5 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset2, -5 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, 6 * podAngle, speedScale);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + MissileOffset3, -6 * podAngle, speedScale);
                 }
                 Collidable.PlaySound(0);
             }
@@ -549,7 +549,7 @@ namespace Element.Enemies
         {
             // Within 3 px counts as arrived for the movement states.
             bool arrived = (position - destination).Length() < 3;
-            Vector2 temp;
+            Vector2 playerPosition;
             switch (state)
             {
                 case State.Front:
@@ -602,12 +602,12 @@ namespace Element.Enemies
                     }
                     break;
                 case State.Yamato:
-                    temp = PlayerShip.GetInstance().position;
+                    playerPosition = PlayerShip.GetInstance().position;
                     // The player is hit when within 20 px horizontally and at a larger Y than the
                     // ship, that is below it on screen, and only while alive and not invisible.
                     // Each such Update costs 2 health and sets imHit to 30 for as long as the
                     // player stays in the strip.
-                    if (temp.X > position.X - 20 && temp.X < position.X + 20 && temp.Y > position.Y && PlayerShip.GetInstance().invisible == false && PlayerShip.GetInstance().alive == true)
+                    if (playerPosition.X > position.X - 20 && playerPosition.X < position.X + 20 && playerPosition.Y > position.Y && PlayerShip.GetInstance().invisible == false && PlayerShip.GetInstance().alive == true)
                     {
                         PlayerShip.GetInstance().currentHealth -= 2;
                         PlayerShip.GetInstance().imHit = 30;

@@ -37,9 +37,9 @@ namespace Element.Enemies
         public override void Shoot()
         {
             Vector2 vectorFromEnemy = new Vector2();
-            Matrix rotation = Matrix.CreateRotationZ(drawRotation + 0.41887867f);
-            vectorFromEnemy.X = rotation.M12 * -shot;
-            vectorFromEnemy.Y = rotation.M11 * shot;
+            Matrix rotationMatrix = Matrix.CreateRotationZ(drawRotation + 0.41887867f);
+            vectorFromEnemy.X = rotationMatrix.M12 * -shot;
+            vectorFromEnemy.Y = rotationMatrix.M11 * shot;
             if (TheGame.difficulty == TheGame.Difficulty.Easy)
                 EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + vectorFromEnemy, drawRotation, 1f);
             else if (TheGame.difficulty == TheGame.Difficulty.Medium)
@@ -53,9 +53,9 @@ namespace Element.Enemies
                 EBulletManager.ShootBullet(EBulletManager.BType.EBulletMissile, position + vectorFromEnemy, drawRotation + 0.1f, 1.5f);
                 EBulletManager.ShootBullet(EBulletManager.BType.EBulletHoming, position + vectorFromEnemy, 0, 1f);
             }
-            rotation = Matrix.CreateRotationZ(drawRotation - 0.41887867f);
-            vectorFromEnemy.X = rotation.M12 * -shot;
-            vectorFromEnemy.Y = rotation.M11 * shot;
+            rotationMatrix = Matrix.CreateRotationZ(drawRotation - 0.41887867f);
+            vectorFromEnemy.X = rotationMatrix.M12 * -shot;
+            vectorFromEnemy.Y = rotationMatrix.M11 * shot;
             if (TheGame.difficulty == TheGame.Difficulty.Easy)
                 EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + vectorFromEnemy, drawRotation, 1f);
             else if (TheGame.difficulty == TheGame.Difficulty.Medium)
@@ -89,9 +89,9 @@ namespace Element.Enemies
                 velocity.Normalize();
                 velocity *= currentSpeed;
                 float targetAngle = (float)Math.Atan2(velocity.X, -velocity.Y);
-                Matrix rotation = Matrix.CreateRotationZ(this.rotation + targetAngle);
-                velocity.X = (rotation.M12 * currentSpeed);
-                velocity.Y = (rotation.M11 * -currentSpeed);
+                Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + targetAngle);
+                velocity.X = (rotationMatrix.M12 * currentSpeed);
+                velocity.Y = (rotationMatrix.M11 * -currentSpeed);
                 if (velocity.Length() < 0.005f)
                     retreat = true;
             }else
@@ -105,9 +105,9 @@ namespace Element.Enemies
                 velocity.Normalize();
                 velocity *= currentSpeed;
                 float targetAngle = (float)Math.Atan2(velocity.X, -velocity.Y);
-                Matrix rotation = Matrix.CreateRotationZ(this.rotation + targetAngle);
-                velocity.X = (rotation.M12 * currentSpeed);
-                velocity.Y = (rotation.M11 * -currentSpeed);
+                Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + targetAngle);
+                velocity.X = (rotationMatrix.M12 * currentSpeed);
+                velocity.Y = (rotationMatrix.M11 * -currentSpeed);
 
             }
             base.Update(gameTime);

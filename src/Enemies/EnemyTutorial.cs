@@ -104,8 +104,8 @@ namespace Element.Enemies
             // The ship counts as on a pad when the distance between centres is below the pad
             // radius (this enemy's hitbox, 25) plus the ship's hitbox. An invisible ship never
             // triggers a pad.
-            Vector2 distance1 = PlayerShip.GetInstance().position - Easy;
-            if (distance1.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible)
+            Vector2 easyDistance = PlayerShip.GetInstance().position - Easy;
+            if (easyDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible)
             {
                 // Choosing a difficulty ends the tutorial: alive goes false,
                 // WaveManager.bossCounter drops by one, and an Intro particle appears at screen
@@ -115,24 +115,24 @@ namespace Element.Enemies
                 WaveManager.bossCounter--;
                 Particles.ParticleManager.SpawnParticle(Particles.ParticleManager.BType.Intro, new Vector2(TheGame.screenWidth/2, TheGame.screenHeight/2), 0, 1.0f);
             }
-            Vector2 distance2 = PlayerShip.GetInstance().position - Medium;
-            if (distance2.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible)
+            Vector2 mediumDistance = PlayerShip.GetInstance().position - Medium;
+            if (mediumDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible)
             {
                 TheGame.difficulty = TheGame.Difficulty.Medium;
                 alive = false;
                 WaveManager.bossCounter--;
                 Particles.ParticleManager.SpawnParticle(Particles.ParticleManager.BType.Intro, new Vector2(TheGame.screenWidth / 2, TheGame.screenHeight / 2), 0, 1.0f);
             }
-            Vector2 distance3 = PlayerShip.GetInstance().position - Hard;
-            if (distance3.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible)
+            Vector2 hardDistance = PlayerShip.GetInstance().position - Hard;
+            if (hardDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible)
             {
                 TheGame.difficulty = TheGame.Difficulty.Hard;
                 alive = false;
                 WaveManager.bossCounter--;
                 Particles.ParticleManager.SpawnParticle(Particles.ParticleManager.BType.Intro, new Vector2(TheGame.screenWidth / 2, TheGame.screenHeight / 2), 0, 1.0f);
             }
-            Vector2 distance4 = PlayerShip.GetInstance().position - Lunatic;
-            if (distance4.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible)
+            Vector2 lunaticDistance = PlayerShip.GetInstance().position - Lunatic;
+            if (lunaticDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible)
             {
                 TheGame.difficulty = TheGame.Difficulty.Lunatic;
                 alive = false;
@@ -142,33 +142,33 @@ namespace Element.Enemies
 
             // Power pads also require that the ship is not already using that element, so standing
             // on a pad loads the power once rather than on every frame.
-            Vector2 distance5 = PlayerShip.GetInstance().position - Fire;
-            if (distance5.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Fire)
+            Vector2 fireDistance = PlayerShip.GetInstance().position - Fire;
+            if (fireDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Fire)
             {
                 PlayerShip.GetInstance().LoadPower(PowerManager.Get(PowerManager.PowerName.Fire), true);
             }
-            Vector2 distance6 = PlayerShip.GetInstance().position - Earth;
-            if (distance6.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Earth)
+            Vector2 earthDistance = PlayerShip.GetInstance().position - Earth;
+            if (earthDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Earth)
             {
                 PlayerShip.GetInstance().LoadPower(PowerManager.Get(PowerManager.PowerName.Earth), true);
             }
-            Vector2 distance7 = PlayerShip.GetInstance().position - Lightning;
-            if (distance7.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Lightning)
+            Vector2 lightningDistance = PlayerShip.GetInstance().position - Lightning;
+            if (lightningDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Lightning)
             {
                 PlayerShip.GetInstance().LoadPower(PowerManager.Get(PowerManager.PowerName.Lightning), true);
             }
-            Vector2 distance8 = PlayerShip.GetInstance().position - Wind;
-            if (distance8.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Wind)
+            Vector2 windDistance = PlayerShip.GetInstance().position - Wind;
+            if (windDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Wind)
             {
                 PlayerShip.GetInstance().LoadPower(PowerManager.Get(PowerManager.PowerName.Wind), true);
             }
-            Vector2 distance9 = PlayerShip.GetInstance().position - Water;
-            if (distance9.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Water)
+            Vector2 waterDistance = PlayerShip.GetInstance().position - Water;
+            if (waterDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Water)
             {
                 PlayerShip.GetInstance().LoadPower(PowerManager.Get(PowerManager.PowerName.Water), true);
             }
-            Vector2 distance10 = PlayerShip.GetInstance().position - Psychic;
-            if (distance10.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Psychic)
+            Vector2 psychicDistance = PlayerShip.GetInstance().position - Psychic;
+            if (psychicDistance.Length() < hitbox + PlayerShip.GetInstance().hitbox && !PlayerShip.GetInstance().invisible && PlayerShip.GetInstance().power.name != PowerManager.PowerName.Psychic)
             {
                 PlayerShip.GetInstance().LoadPower(PowerManager.Get(PowerManager.PowerName.Psychic), true);
             }

@@ -8,26 +8,26 @@ namespace Element.Enemies
         public WaveSequenceVert(int cooldown, bool left, float spacing, int num, float height, Collidable.DIRECTION dir, EnemyManager.EType type)
         {
             Vector2 pos = Vector2.Zero;
-            float posx2 = EnemyManager.ScreenWidth -spacing*2;
-            float x, x2;
+            float limit = EnemyManager.ScreenWidth -spacing*2;
+            float min, max;
             pos.Y = height;
             if (left)
             {
                 pos = new Vector2(EnemyManager.ScreenWidth, height);
-                posx2 = spacing*2;
+                limit = spacing*2;
                 spacing *= -1;
             }
             
-            if(posx2 > pos.X)
+            if(limit > pos.X)
             {
-                x = pos.X;
-                x2 = posx2;
+                min = pos.X;
+                max = limit;
             }
              else{
-                 x= posx2;
-                 x2 = pos.X;
+                 min= limit;
+                 max = pos.X;
              }
-            while ((pos.X >= x && pos.X <= x2) && num > 0)
+            while ((pos.X >= min && pos.X <= max) && num > 0)
             {
 
                 pos.X += spacing;

@@ -25,10 +25,10 @@ namespace Element.EnemyBullets
             velocity = (PlayerShip.GetInstance().position - origin);
             velocity.Normalize();
             float targetAngle = (float)Math.Atan2(velocity.X, -velocity.Y);
-            Matrix rotation = Matrix.CreateRotationZ(this.rotation + targetAngle);
-            velocity.X = (rotation.M12 * speed);
-            velocity.Y = (rotation.M11 * -speed);
-            drawRotation = this.rotation + targetAngle;
+            Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + targetAngle);
+            velocity.X = (rotationMatrix.M12 * speed);
+            velocity.Y = (rotationMatrix.M11 * -speed);
+            drawRotation = rotation + targetAngle;
             base.Shoot(origin);
         }
         //Basic bullet does 2 damage and has 5 speed

@@ -57,9 +57,9 @@ namespace Element.EnemyBullets
                 currentSpeed *= 1.01f;
                 scaleUp *= 1.1f;
                 velocity.Normalize();
-                Vector2 temp1 = PlayerShip.GetInstance().position - position;
-                temp1.Normalize();
-                velocity += temp1 * scaleUp;
+                Vector2 homingVector = PlayerShip.GetInstance().position - position;
+                homingVector.Normalize();
+                velocity += homingVector * scaleUp;
                 velocity.Normalize();
                 velocity *= currentSpeed;
                 float angle = (float)Math.Atan2(velocity.X, -velocity.Y);

@@ -57,9 +57,9 @@ namespace Element.EnemyBullets
             velocity = Player.PlayerShip.GetInstance().position - origin;
             velocity.Normalize();
             float direction = (float)Math.Atan2(velocity.X, -velocity.Y);
-            Matrix vel = Matrix.CreateRotationZ(rotation + direction);
-            velocity.X = vel.M12 * speed;
-            velocity.Y = vel.M11 * -speed;
+            Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + direction);
+            velocity.X = rotationMatrix.M12 * speed;
+            velocity.Y = rotationMatrix.M11 * -speed;
 
             drawRotation =rotation + direction ;
             base.Shoot(origin);

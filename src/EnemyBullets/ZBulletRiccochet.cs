@@ -58,9 +58,9 @@ namespace Element.EnemyBullets
                 if (bounds[1])
                     directionAway.X = -1f;
 
-                /* Uses tan to determin the angle it left the screen and sets it in the variable directionAway2.
+                /* Uses tan to determine the angle it left the screen and sets it in the variable angleAway.
                 atan2 switches the X and Y and uses negative Y because the screen is inverse for the Y axis.*/
-                float directionAway2 = (float)Math.Atan2(directionAway.X, -directionAway.Y);
+                float angleAway = (float)Math.Atan2(directionAway.X, -directionAway.Y);
 
                 float angleIncrement, largest;
                 if (TheGame.difficulty == TheGame.Difficulty.Easy) { angleIncrement = 3.14159f / 8f; largest = 1; }
@@ -71,7 +71,7 @@ namespace Element.EnemyBullets
 
                 for (float i = -largest * angleIncrement; i <= largest * angleIncrement; i += angleIncrement)
                 {
-                    EBulletManager.ShootBullet(EBulletManager.BType.ZBulletSpray, position, directionAway2 + 3.14159f + i, 1f);
+                    EBulletManager.ShootBullet(EBulletManager.BType.ZBulletSpray, position, angleAway + 3.14159f + i, 1f);
                 }
                 Element.Collidable.PlaySound(2);
             }

@@ -41,9 +41,9 @@ namespace Element.Particles
             drawRotation = (float)TheGame.random.NextDouble() * 6;
             xrand = (float)TheGame.random.NextDouble() * (2 * randomness) - randomness;
             yrand = (float)TheGame.random.NextDouble() * (2 * randomness) - randomness;
-            var m = Matrix.CreateRotationZ(rotation);
-            velocity.X = m.M12 * speed + xrand;
-            velocity.Y = m.M11 * -speed + yrand;
+            Matrix rotationMatrix = Matrix.CreateRotationZ(rotation);
+            velocity.X = rotationMatrix.M12 * speed + xrand;
+            velocity.Y = rotationMatrix.M11 * -speed + yrand;
             textureIndex = 0;
             texture = textures[0];
             base.Shoot(origin);

@@ -58,13 +58,13 @@ namespace Element.Particles
 
         private void SetPower()
         {
-            var y = PlayerShip.GetInstance().currentEnergy;
-            if (y < 33f)
+            var energy = PlayerShip.GetInstance().currentEnergy;
+            if (energy < 33f)
             {
                 texture = textures[0];
                 hitbox = (texture.Height + texture.Width) / 6f;
             }
-            else if (y < 66f)
+            else if (energy < 66f)
             {
                 texture = textures[1];
                 hitbox = (texture.Height + texture.Width) / 6f;

@@ -125,9 +125,9 @@ namespace Element.Player
             else
             {
                 cooldown = 10;
-                float speed = RollSpread();
-                Bullets.BulletManager.ShootBullet(Bullets.BulletManager.BType.BulletLightning, PlayerShip.GetInstance().position, speed);
-                Bullets.BulletManager.ShootBullet(Bullets.BulletManager.BType.BulletLightning, PlayerShip.GetInstance().position, -speed);
+                float angle = RollSpread();
+                Bullets.BulletManager.ShootBullet(Bullets.BulletManager.BType.BulletLightning, PlayerShip.GetInstance().position, angle);
+                Bullets.BulletManager.ShootBullet(Bullets.BulletManager.BType.BulletLightning, PlayerShip.GetInstance().position, -angle);
             }
         }
 
