@@ -436,7 +436,7 @@ namespace Element
                         // either side edge and up to 300 pixels above the top.
                         EnemyManager.SpawnEnemy(
                             EnemyManager.EType.EnemySpeeder,
-                            new Vector2(random.Next(50, screenWidth - 50), (float)random.Next(-300, 0)),
+                            new Vector2(random.Next(50, screenWidth - 50), random.Next(-300, 0)),
                             Collidable.DIRECTION.DOWN);
                     }
                 }

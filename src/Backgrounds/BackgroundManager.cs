@@ -53,7 +53,6 @@ namespace Element.Backgrounds
         {
             if (type >= 0 && type < MaxTerrains)
             {
-                instance.CurrentTerrain = type;
                 foreach (Terrain t in instance.TerrainArrays) {
                     t.alive = false;
                 }

@@ -46,7 +46,7 @@ namespace Element.Bullets
 
             texture = laserTextures[0];
 
-            hitbox = ((float)(texture.Height) + (float)(texture.Width)) / 6;
+            hitbox = (float)(texture.Height + texture.Width) / 6;
 
             this.damage = 1;
             currentHealth = 100;
@@ -61,17 +61,17 @@ namespace Element.Bullets
             if (energy < 33)
             {
                 texture = laserTextures[0];
-                hitbox = ((float)(texture.Height) + (float)(texture.Width)) / 6;
+                hitbox = (float)(texture.Height + texture.Width) / 6;
             }
             else if (energy < 66)
             {
                 texture = laserTextures[1];
-                hitbox = ((float)(texture.Height) + (float)(texture.Width)) / 6;
+                hitbox = (float)(texture.Height + texture.Width) / 6;
             }
             else
             {
                 texture = laserTextures[2];
-                hitbox = ((float)(texture.Height) + (float)(texture.Width)) / 6;
+                hitbox = (float)(texture.Height + texture.Width) / 6;
             }
         }
 

@@ -35,7 +35,7 @@ namespace Element.Bullets
         public override void Shoot(Vector2 origin)
         {
 
-            slowdown = .9f + ((float)PlayerShip.GetInstance().currentEnergy / 2500);
+            slowdown = .9f + (PlayerShip.GetInstance().currentEnergy / 2500);
             if (PlayerShip.GetInstance().speedModifier == .5f)
             {
                 xrand = (float)TheGame.random.NextDouble() * randomness - .5f * randomness;

@@ -15,7 +15,6 @@ namespace Element.Bullets
         private float xrand;
         private float yrand;
         private float defaultRotation;
-        private float rotation;
         private static bool flip;
 
         public ParticleWater(ContentManager theContent)
@@ -35,7 +34,7 @@ namespace Element.Bullets
         public override void Shoot(Vector2 origin)
         {
             this.rotation = defaultRotation;
-            this.slowdown = 0.88f + (((float)Player.PlayerShip.GetInstance().currentEnergy) / 2000f);
+            this.slowdown = 0.88f + (Player.PlayerShip.GetInstance().currentEnergy / 2000f);
             xrand = (float)TheGame.random.NextDouble() * 2 * randomness - randomness;
             yrand = (float)TheGame.random.NextDouble() * 2 * randomness - randomness;
             velocity = new Vector2(xrand, yrand - speed);

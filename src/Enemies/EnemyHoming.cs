@@ -73,8 +73,7 @@ namespace Element.Enemies
         }
         public override Enemy Clone()
         {
-            EnemyHoming toReturn = new EnemyHoming(Content);
-            return toReturn;
+            return new EnemyHoming(Content);
         }
         public override void Update(GameTime gameTime)
         {

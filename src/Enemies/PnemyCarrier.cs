@@ -382,7 +382,7 @@ namespace Element.Enemies
                 WaveManager.bossCounter--;
             }
 
-            this.barOrigin = position + new Vector2(0-texture.Width/2, 0-texture.Height/2 - 20);
+            this.barOrigin = position + new Vector2(-texture.Width/2, -texture.Height/2 - 20);
             this.healthBar.Width = (int)(currentHealth * ((float)barWidth / maxHealth));
 
             base.Update(gameTime);

@@ -365,7 +365,7 @@ namespace Element.Enemies
             {
                 return instance;
             }
-            catch (System.NullReferenceException e)
+            catch (System.NullReferenceException)
             {
                 return null;
             }

@@ -102,7 +102,7 @@ namespace Element.Enemies
                 this.velocity *= 1.02f;
             }
 
-            this.drawRotation = (float)Math.Atan2((double)(this.velocity.X), (double)(-this.velocity.Y)) + Tau / 2;
+            this.drawRotation = (float)Math.Atan2(this.velocity.X, -this.velocity.Y) + Tau / 2;
 
             textureCooldown--;
             if (textureCooldown <= 0)

@@ -103,8 +103,7 @@ namespace Element.Enemies
         }
         public override Enemy Clone()
         {
-            ZnemySpitter toReturn = new ZnemySpitter(Content);
-            return toReturn;
+            return new ZnemySpitter(Content);
         }
         public override void Update(GameTime gameTime)
         {

@@ -388,7 +388,7 @@ namespace Element.Enemies
             }
 
             barOrigin = position + new Vector2(-texture.Width / 2, -texture.Height / 2 - 20);
-            healthBar.Width = (int)(currentHealth * ((float)barWidth / (float)maxHealth));
+            healthBar.Width = (int)(currentHealth * ((float)barWidth / maxHealth));
 
             textureCooldown--;
             if (textureCooldown <= 0)

@@ -31,7 +31,6 @@ namespace Element.EnemyBullets
         private float rotator;
         public Power power;
 
-        private int particleCooldown;
         int particleCooldownMax = 5;
 
         public CapsuleHealth(ContentManager theContent) 

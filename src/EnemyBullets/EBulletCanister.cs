@@ -33,7 +33,6 @@ namespace Element.EnemyBullets
         public override void Shoot(Vector2 origin)
         {
             particleCooldown = particleMaxCooldown;
-            Matrix transform = Matrix.CreateRotationZ(rotation);
             // The aim point is the player's position offset by up to 150 pixels on each axis, so
             // canisters do not all converge on one spot. The direction is then normalized and
             // scaled to speed 10.

@@ -256,8 +256,7 @@ namespace Element.EnemyBullets
                                 }
                                 else
                                 {
-                                    Vector2 distanceToShield2 = bullet.position - PlayerShip.GetInstance().waterShield.position;
-                                    if (distanceToShield2.Length() > PlayerShip.GetInstance().waterShield.hitbox && bullet.speedDebuff < 1)
+                                    if (distanceToShield.Length() > PlayerShip.GetInstance().waterShield.hitbox && bullet.speedDebuff < 1)
                                     {
                                         bullet.speedDebuff = 1;
                                         bullet.forcedVelocity = Vector2.Zero;

@@ -27,8 +27,7 @@ namespace Element.EnemyBullets
             velocity.X = rotationMatrix.M12 * -speed;
             velocity.Y = rotationMatrix.M11 * speed;
             currentHealth = 1;
-            float m = (float)System.Math.Atan2((double)velocity.X, -velocity.Y);
-            drawRotation = m;
+            drawRotation = (float)System.Math.Atan2(velocity.X, -velocity.Y);
             particleCooldown = particleMaxCooldown;
             base.Shoot(origin);
         }

@@ -24,7 +24,7 @@ namespace Element.EnemyBullets
             this.color = Color.SkyBlue;
             velocity = new Vector2(0, speed);
             texture = Content.Load<Texture2D>("Bullets\\BulletArchon");            
-            hitbox = ((float)(texture.Height) + (float)(texture.Width)) / 4;
+            hitbox = (float)(texture.Height + texture.Width) / 4;
 
             this.damage = 0;
         }

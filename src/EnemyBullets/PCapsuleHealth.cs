@@ -14,7 +14,6 @@ namespace Element.EnemyBullets
         private bool suckIn;
         private float rotator;
         public Power power;
-        private int particleCooldown;
         private int particleCooldownMax = 5;
         public PCapsuleHealth(ContentManager theContent)
             : base (theContent)

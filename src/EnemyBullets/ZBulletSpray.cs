@@ -23,8 +23,7 @@ namespace Element.EnemyBullets
             velocity.X = rotationMatrix.M12 * -speed;
             velocity.Y = rotationMatrix.M11 * speed;
             currentHealth = 1;
-            float tempRotation = (float)Math.Atan2(velocity.X, -velocity.Y);
-            drawRotation = tempRotation;
+            drawRotation = (float)Math.Atan2(velocity.X, -velocity.Y);
             base.Shoot(origin);
         }
 

@@ -12,7 +12,6 @@ namespace Element.EnemyBullets
         private bool suckIn;
         private float rotator;
         public Player.Power power;
-        private int particleCooldown;
         private int particleCooldownMax = 5;
 
         public ZCapsuleHealth(ContentManager theContent) : base(theContent) 

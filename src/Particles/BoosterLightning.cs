@@ -14,7 +14,6 @@ namespace Element.Particles
     class BoosterLightning : Bullet
     {
         private static float speed = 0;
-        private float rotation;
         const int texturesLength = 2;
         private static Texture2D[] textures = null;
         public BoosterLightning(ContentManager theContent)

@@ -14,7 +14,6 @@ namespace Element.Particles
     class HitLightning : Bullet
     {
         private static float speed = 0;
-        private float rotation;
         const int texturesLength = 2;
         private static Texture2D[] textures = null;
         public HitLightning(ContentManager theContent)

@@ -11,7 +11,6 @@ namespace Element.Particles
     class ParticlePsionic : Bullets.Bullet
     {
         private static float speed;
-        float rotation;
         public ParticlePsionic(ContentManager theContent)
             : base(theContent)
         {

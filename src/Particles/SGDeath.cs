@@ -38,8 +38,8 @@ namespace Element.Particles
             if (cooldown <= 0)
             {
                 Vector2 randomvector = new Vector2(
-                    (float)TheGame.random.Next(-texture.Width / 2, texture.Width / 2),
-                    (float)TheGame.random.Next(-texture.Height / 2, texture.Height / 2));
+                    TheGame.random.Next(-texture.Width / 2, texture.Width / 2),
+                    TheGame.random.Next(-texture.Height / 2, texture.Height / 2));
                 ParticleManager.SpawnParticle(ParticleManager.BType.ParticleZDeath, position + randomvector, 0f, 1f);
                 ParticleManager.SpawnParticle(ParticleManager.BType.ParticleZDeath2, position + randomvector, 0f, 1f);
                 cooldown = cooldownMax;

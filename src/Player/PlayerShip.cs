@@ -304,9 +304,9 @@ namespace Element.Player
                 if (shock < 0)
                     shock = 0;
 
-                healthBar.Width = (int)((float)currentHealth * ((float)barWidth / maxHealth));
-                shockBar.Width = (int)((float)shock * ((float)barWidth / maxHealth));
-                energyBar.Width = (int)((float)currentEnergy * ((float)barWidth / maxEnergy));
+                healthBar.Width = (int)(currentHealth * ((float)barWidth / maxHealth));
+                shockBar.Width = (int)(shock * ((float)barWidth / maxHealth));
+                energyBar.Width = (int)(currentEnergy * ((float)barWidth / maxEnergy));
 
                 if (currentHealth <= 0)
                 {
