@@ -76,7 +76,7 @@ namespace Element.Bullets
         public override void Update(GameTime gameTime)
         {
             particleCooldown--;
-            // The exact-zero test relies on the reset at 448 and at Shoot, which keep the counter
+            // The exact-zero test relies on the resets here and in Shoot, which keep the counter
             // from skipping past zero.
             if (particleCooldown == 0)
             {

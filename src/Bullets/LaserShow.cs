@@ -38,7 +38,7 @@ namespace Element.Bullets
         public override void Update(GameTime gameTime)
         {
             drawRotation -= 0.03f;
-            if (drawRotation < -6.28318f)
+            if (drawRotation < -Tau)
             {
                 drawRotation += Tau;
             }

@@ -299,7 +299,7 @@ namespace Element.Enemies
 
         public override void Update(GameTime gameTime)
         {
-            bool reached = (position - destination).Length() < borderThickness*3;
+            bool reached = (position - destination).Length() < 3;
             switch (state)
             {
                 case State.Front:

@@ -22,7 +22,8 @@ namespace Element.Enemies
             base.SpawnEnemy();
         }
 
-        public override void Update(GameTime gametime)        {
+        public override void Update(GameTime gametime)
+        {
 
             cooldown--;
             if (cooldown <= 0)

@@ -120,7 +120,7 @@ namespace Element.EnemyBullets
             //Sucking In
             Vector2 searcher = PlayerShip.GetInstance().position - position;
 
-            // An invisible ship neither starts the pull nor keeps it going, since the check at 111
+            // An invisible ship neither starts the pull nor keeps it going, since the check below
             // repeats the invisibility test.
             if (searcher.Length() < 75 && !PlayerShip.GetInstance().invisible)
             {

@@ -62,9 +62,8 @@ namespace Element.EnemyBullets
             {
                 float step;
                 // The step is the angle between ring shots. It is a fifth of a turn (72 degrees)
-                // for difficulty value zero and Hard, and pi/5 (36 degrees) for Medium and any
-                // other value.
-                if ((int)TheGame.difficulty == 0)
+                // for Easy and Hard, and pi/5 (36 degrees) for Medium and Lunatic.
+                if (TheGame.difficulty == TheGame.Difficulty.Easy)
                 {
                     step = 2 * (float)Math.PI * .2f;
                 }
