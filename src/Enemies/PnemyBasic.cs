@@ -41,51 +41,51 @@ namespace Element.Enemies
 
         public override void Shoot()
         {
-            Vector2 xyRotation;
+            Vector2 shotOffset;
 
-            xyRotation = new Vector2();
+            shotOffset = new Vector2();
             Matrix rotationMatrix = Matrix.CreateRotationZ(drawRotation + (3.14159f / 2));
-            xyRotation.X = rotationMatrix.M12 * -shot;
-            xyRotation.Y = rotationMatrix.M11 * shot;
+            shotOffset.X = rotationMatrix.M12 * -shot;
+            shotOffset.Y = rotationMatrix.M11 * shot;
 
             if (TheGame.difficulty == TheGame.Difficulty.Easy)
             {
-                EBulletManager.ShootBullet(EBulletManager.BType.EBulletMissile, position + xyRotation, 0, 1f);
+                EBulletManager.ShootBullet(EBulletManager.BType.EBulletMissile, position + shotOffset, 0, 1f);
             }
             else
             {
-                EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + xyRotation, 0, 1f);
+                EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + shotOffset, 0, 1f);
                 if (TheGame.difficulty == TheGame.Difficulty.Hard)
                 {
-                    EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + xyRotation, 0, 0.8f);
+                    EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + shotOffset, 0, 0.8f);
                 }
                 else if (TheGame.difficulty == TheGame.Difficulty.Lunatic)
                 {
 
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + xyRotation, 0, 0f);
-                    EBulletManager.ShootBullet(EBulletManager.BType.EBulletHoming, position + xyRotation, 0, 0.8f);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + shotOffset, 0, 0f);
+                    EBulletManager.ShootBullet(EBulletManager.BType.EBulletHoming, position + shotOffset, 0, 0.8f);
                 }
             }
 
             rotationMatrix = Matrix.CreateRotationZ(drawRotation - (3.14159f / 2));
-            xyRotation.X = rotationMatrix.M12 * -shot;
-            xyRotation.Y = rotationMatrix.M11 * shot;
+            shotOffset.X = rotationMatrix.M12 * -shot;
+            shotOffset.Y = rotationMatrix.M11 * shot;
 
             if (TheGame.difficulty == TheGame.Difficulty.Easy)
             {
-                EBulletManager.ShootBullet(EBulletManager.BType.EBulletMissile, position + xyRotation, 0, 1f);
+                EBulletManager.ShootBullet(EBulletManager.BType.EBulletMissile, position + shotOffset, 0, 1f);
             }
             else
             {
-                EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + xyRotation, 0, 1f);
+                EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + shotOffset, 0, 1f);
                 if (TheGame.difficulty == TheGame.Difficulty.Hard)
                 {
-                    EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + xyRotation, 0, 0.8f);
+                    EBulletManager.ShootBullet(EBulletManager.BType.PBulletMissile, position + shotOffset, 0, 0.8f);
                 }
                 else if (TheGame.difficulty == TheGame.Difficulty.Lunatic)
                 {
-                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + xyRotation, 0, 0f);
-                    EBulletManager.ShootBullet(EBulletManager.BType.EBulletHoming, position + xyRotation, 0, 0.8f);
+                    ParticleManager.SpawnParticle(ParticleManager.BType.DocileMissile, position + shotOffset, 0, 0f);
+                    EBulletManager.ShootBullet(EBulletManager.BType.EBulletHoming, position + shotOffset, 0, 0.8f);
                 }
             }
             Collidable.PlaySound(18);

@@ -37,12 +37,12 @@ namespace Element.EnemyBullets
             velocity = PlayerShip.GetInstance().position - origin;
             velocity.Normalize();
 
-            float a = (float)Math.Atan2(velocity.X, -velocity.Y);
-            Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + a);
+            float angle = (float)Math.Atan2(velocity.X, -velocity.Y);
+            Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + angle);
             velocity.X = rotationMatrix.M12 * speed;
             velocity.Y = rotationMatrix.M11 * -speed;
 
-            drawRotation = (rotation + a);
+            drawRotation = (rotation + angle);
 
             base.Shoot(origin);
         }
@@ -70,12 +70,12 @@ namespace Element.EnemyBullets
                 velocity += homingVector;
                 velocity.Normalize();
                 velocity *= currentSpeed;
-                float a = (float)Math.Atan2(velocity.X, -velocity.Y);
-                Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + a);
+                float angle = (float)Math.Atan2(velocity.X, -velocity.Y);
+                Matrix rotationMatrix = Matrix.CreateRotationZ(rotation + angle);
                 velocity.X = rotationMatrix.M12 * currentSpeed;
                 velocity.Y = rotationMatrix.M11 * -currentSpeed;
 
-                drawRotation = rotation + a + 3.14159f;
+                drawRotation = rotation + angle + 3.14159f;
 
                 if (velocity.Length() > 10f)
                 {
